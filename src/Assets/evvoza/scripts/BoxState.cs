@@ -1,0 +1,7 @@
+public enum BoxState
+{
+    empty = 0,
+    locked,
+    unlocking,
+    canBeOpened
+}

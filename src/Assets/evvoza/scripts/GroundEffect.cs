@@ -1,0 +1,49 @@
+using UnityEngine;
+
+public class GroundEffect : MonoBehaviour
+{
+	
+	public Transform[] battleCarWord = new Transform[4];
+	public Transform[] sanjiao = new Transform[4];
+	public Vector3[] word_pos = new Vector3[4];
+	public Vector3[] sanjiao_pos = new Vector3[4];
+	// Use this for initialization
+	void Start ()
+	{
+		for (int i=0; i<4; i++)
+		{
+			word_pos [i] = battleCarWord [i].localPosition;
+			sanjiao_pos [i] = battleCarWord [i].localPosition;
+		}
+	}
+	
+	// Update is called once per frame
+	void Update ()
+	{
+		if (!BattleControlCenter.isGameStarted) {
+			moveWordByTime ();
+		} 
+		
+	}
+	
+	void moveWordByTime ()
+	{
+		for (int i=0; i<4; i++)
+		{
+			int flag = 1;
+			if (i % 2 == 0)
+			{
+				flag = -1;
+			}
+			else
+			{
+				flag = 1;
+			}
+			Vector3 dis_vec = new Vector3 (flag * 10.0f * Mathf.Sin (BattleControlCenter.totalTime * 3.0f), word_pos [i].y, word_pos [i].z);
+			battleCarWord [i].localPosition = dis_vec;
+			sanjiao [i].RotateAround (Vector3.zero, Vector3.up, 2.0f);
+		}
+	}
+	
+	
+}

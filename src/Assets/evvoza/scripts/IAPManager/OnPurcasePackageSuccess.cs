@@ -1,0 +1,2 @@
+using System;
+public delegate void OnPurcasePackageSuccess(String skuId);

@@ -1,0 +1,12 @@
+public enum MyScreen
+{
+    bonus = 0,
+    main,
+    box,
+    edit,
+    test,
+    challengeChoose,
+    challenge,
+    quick,
+    exit
+}

@@ -1,0 +1,5 @@
+using System;
+public interface OnButtonClickListener
+{
+    void OnButtonClick(String buttonName,int buttonId);
+}

@@ -1,0 +1,2 @@
+using Doodle;
+public delegate void StateChangeListener(UIWindowBase currentState);

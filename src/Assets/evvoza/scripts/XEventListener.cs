@@ -1,0 +1,2 @@
+using System;
+public delegate void XEventListener(String name,int id);

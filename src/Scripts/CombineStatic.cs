@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class CombineStatic : MonoBehaviour
+{	
+	void Awake()
+	{
+		StaticBatchingUtility.Combine(gameObject);
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class MyScreenControler
+{
+	public MyScreenControler ()
+	{
+		
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class LevelControl
+{	
+	public LevelControl(){		
+	}
+    public static void LoadLevel()
+    {
+        
+    }
+}
