@@ -105,6 +105,7 @@ public class AssembleCenter: MonoBehaviour
 	#endregion
 	// 0: 车身， 1：平掉， 2：驾驶
 	public static int cameraType=0;
+	public enum Position { Third, Flat, First }
 	public static bool itemChoosen=false;
 	internal static int quickSceneNum=0;
 

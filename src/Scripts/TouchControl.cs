@@ -116,7 +116,7 @@ public class TouchControl : MonoBehaviour {
             {
                 return;
             }
-            if (MyGameData.mainCameraState != MyCameraState.move)
+            if (MyGameData.mainCameraState != MainScreenCameraState.idle)
             {
                 return;
             }

@@ -191,7 +191,7 @@ public class AIControler : MonoBehaviour
         #region 游戏时间
 
         // 游戏时间更新
-        if (BattleControlCenter.myGameState == BattleControlCenter.GameState.pause)
+        if (BattleControlCenter.myGameState == BattleControlCenter.GameState.paused)
         {
             rigidbody.angularVelocity = Vector3.zero;
             rigidbody.velocity = Vector3.zero;
@@ -210,7 +210,7 @@ public class AIControler : MonoBehaviour
         // =============基本移动
         aiCarMove();
 
-        if (BattleControlCenter.myGameState == BattleControlCenter.GameState.pause)
+        if (BattleControlCenter.myGameState == BattleControlCenter.GameState.paused)
         {
             return;
         }

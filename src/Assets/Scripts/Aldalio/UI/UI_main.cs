@@ -231,7 +231,7 @@ public class UI_main : MonoBehaviour
 	void showFirstScreen()
 	{
         Debug.Log("!$! MyGame.instance.currentScreen~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~: " + MyGameData.currentScreen);
-		if(MyGameData.currentScreen == MyScreen.start)
+		if(MyGameData.currentScreen == MyScreen.bonus)
 		{
 			uiCamera.transform.localPosition = cameraPosMain;
 		}
@@ -567,7 +567,7 @@ public class UI_main : MonoBehaviour
         optionButton.gameObject.AddComponent<UI_ButtonPress>();
         sailButton.gameObject.AddComponent<UI_ButtonPress>();
 
-        if (MyGameData.saleState)
+        if (MyGameData.saleState == MyGameData.SaleState.viable)
         {
             sailButton.gameObject.SetActiveRecursively(false);
 
@@ -2274,7 +2274,7 @@ public class UI_main : MonoBehaviour
             AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
             ILB.CallStatic("exit", unityPlayer.GetStatic<AndroidJavaObject>("currentActivity"));
         }
-		else if(MyGameData.currentScreen == MyScreen.start)
+		else if(MyGameData.currentScreen == MyScreen.bonus)
 		{
 			daily2MainUIChange();
 		}

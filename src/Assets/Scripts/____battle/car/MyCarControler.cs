@@ -127,7 +127,7 @@ public class MyCarControler : MonoBehaviour
         showCenterOfMass();
         GameLogicControl.getInstance().gameTime += Time.fixedDeltaTime;
         carMove(GameLogicControl.getInstance().isJoyStickPressed, GameLogicControl.getInstance().joystickend, GameLogicControl.getInstance().joyStickDir);
-        if (BattleControlCenter.myGameState == BattleControlCenter.GameState.pause)
+        if (BattleControlCenter.myGameState == BattleControlCenter.GameState.paused)
             return;
         for (int i = 0; i < AssembleCenter.holoNum; i++)
         {
@@ -144,7 +144,7 @@ public class MyCarControler : MonoBehaviour
 
     void LateUpdate()
     {
-        if (BattleControlCenter.myGameState == BattleControlCenter.GameState.pause)
+        if (BattleControlCenter.myGameState == BattleControlCenter.GameState.paused)
         {
             this.rigidbody.angularVelocity = Vector3.zero;
             this.rigidbody.velocity = Vector3.zero;

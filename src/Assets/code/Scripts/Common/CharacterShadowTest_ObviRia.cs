@@ -119,7 +119,7 @@ public class CharacterShadowTest_ObviRia : MonoBehaviour {
     public Transform mainPlayer;
     private float num = 2.5f;
 	void Awake () {
-        if (QualityManager.CurrentQuality < QualityManager.Quality.Medium)
+        if (QualityManager.CurrentQuality < Quality.Medium)
         {
             enabled = false;
             return;
@@ -128,7 +128,7 @@ public class CharacterShadowTest_ObviRia : MonoBehaviour {
         {
 			parentTransform = transform;
 		}
-        if (QualityManager.CurrentQuality < QualityManager.Quality.Medium)
+        if (QualityManager.CurrentQuality < Quality.Medium)
         {
             enabled = false;
             return;
