@@ -2,6 +2,14 @@ using UnityEngine;
 
 public class TouchControl : MonoBehaviour {
 
+    public static TouchControl instance;
+    public static bool carItemTouched;
+
+    void Awake()
+    {
+        instance = this;
+    }
+
 	// Use this for initialization
     void OnEnable()
     {
@@ -248,6 +256,9 @@ public class TouchControl : MonoBehaviour {
                     }
                 }
             }
+            AssembleCenter.currentBluePrint = AssembleCenter.bluePrint[AssembleCenter.currentBluePrintNum];
+            MyPrefsControl.writeBluePrint();
+            AssembleCenter.upDataBluePrintProperty();
 
         }
 

@@ -121,7 +121,7 @@ public class NewPlayerGuideHand : MonoBehaviour
             Vector3 parentPos = transform.localPosition;
             Vector3 wheelPos = parentPos +new Vector3(370,420,0);
             adjustScreenVector3(ref wheelPos);
-            UI_draggingItem.instance.touchDrag(wheelPos);
+            TouchControl.instance.touchDrag(wheelPos);
         }
     }
 
@@ -132,7 +132,7 @@ public class NewPlayerGuideHand : MonoBehaviour
             Vector3 parentPos = transform.localPosition;
             Vector3 wheelPos = parentPos + new Vector3(280, 420, 0);
             adjustScreenVector3(ref wheelPos);
-            UI_draggingItem.instance.touchDrag(wheelPos);
+            TouchControl.instance.touchDrag(wheelPos);
         }
     }
 
@@ -148,8 +148,8 @@ public class NewPlayerGuideHand : MonoBehaviour
         fakeItem2 = false;
 
         AssembleCenter.isItemRePut = false;
-        UI_draggingItem.instance.touchDrag(new Vector3(-10000, -1000, 0));
-        UI_draggingItem.instance.touchUp(new Vector3(-10000, -1000, 0));
+        TouchControl.instance.touchDrag(new Vector3(-10000, -1000, 0));
+        TouchControl.instance.touchUp(new Vector3(-10000, -1000, 0));
         AssembleCenter.movingItem = null;
     }
 

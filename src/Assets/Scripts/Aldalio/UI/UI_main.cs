@@ -767,7 +767,7 @@ public class UI_main : MonoBehaviour
     {
         Debug.Log("!$! UI_main onCameraDrag ==================================");
         Vector3 mousePos = Input.mousePosition;
-        if (AssembleCenter.itemSelected == false  && UI_draggingItem.carItemTouched == false)
+        if (AssembleCenter.itemSelected == false  && TouchControl.carItemTouched == false)
         {
 
             if (MyGameData.currentScreen != MyScreen.edit)
