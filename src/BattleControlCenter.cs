@@ -490,8 +490,21 @@ public class BattleControlCenter : MonoBehaviour
         }
     }
 
+    void OnApplicationPause(bool paused)
+    {
+        if (paused)
+        {
+            MyGameData.saveTimers();
+        }
+    }
+    void OnApplicationQuit()
+    {
+        MyGameData.saveTimers();
+    }
+
     void Update()
     {
+        MyGameData.updateTimers(Time.deltaTime);
         totalTime += Time.deltaTime;
         if (Input.GetKeyDown(KeyCode.A))
         {

@@ -135,6 +135,46 @@ public class MyGameData
         diamond += diamond0;
     }
 
+    //chest, free chest and sale timers, while the game runs
+    public static void updateTimers(float deltaTime)
+    {
+        if (playerChests == null)
+        {
+            return;
+        }
+        for (int i = 0; i < 4; i++)
+        {
+            playerChests[i].decreaseTime(deltaTime);
+        }
+        if (freeChestNum == 0)
+        {
+            freeChestTime -= deltaTime;
+            if (freeChestTime <= 0)
+            {
+                freeChestTime = 0;
+                freeChestNum = 1;
+                isNewFreeBoxReaward = true;
+            }
+        }
+        currentSaleTime -= deltaTime;
+        if (currentSaleTime <= 0)
+        {
+            currentSaleTime += SaleCD;
+            MyPrefsControl.changeSaleState();
+        }
+    }
+
+    //kept when the game is left, taken off at the next start
+    public static void saveTimers()
+    {
+        if (playerChests == null)
+        {
+            return;
+        }
+        MyPrefsControl.writePlayerChsets();
+        MyPrefsControl.writeLogOutTime();
+    }
+
     public static void addCup(int cup0)
     {
         if ((cup + cup0) <= 0)

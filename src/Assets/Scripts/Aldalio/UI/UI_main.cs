@@ -2299,6 +2299,7 @@ public class UI_main : MonoBehaviour
 
     void Update()
     {
+        MyGameData.updateTimers(Time.deltaTime);
 
         if (isFakeLoadingHided == false && Platform.GetTimeLeft() < 0)
         {
@@ -2360,6 +2361,17 @@ public class UI_main : MonoBehaviour
         }
         updateChooseType();
 	}
+    void OnApplicationPause(bool paused)
+    {
+        if (paused)
+        {
+            MyGameData.saveTimers();
+        }
+    }
+    void OnApplicationQuit()
+    {
+        MyGameData.saveTimers();
+    }
     void FixedUpdate()
     {
         if (MyGameData.isNewBoxReaward == true)
