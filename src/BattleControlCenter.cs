@@ -347,7 +347,7 @@ public class BattleControlCenter : MonoBehaviour
                 nameOfAICars[j] = levelData[index][2 + j * 7];
                 Debug.Log("nameOfAICars[j]: " + nameOfAICars[j]);
                 Debug.Log("boss_stage: " + boss_stage);
-                AiBluePrint blueprint = new AiBluePrint(boss_stage, float.Parse(MyGameData.totalLevelData[level][3]), float.Parse(MyGameData.totalLevelData[level][2]), "data/boss/" + nameOfAICars[j]);
+                AiBluePrint blueprint = new AiBluePrint(boss_stage, float.Parse(MyGameData.totalLevelData[MyGameData.currentChallengeLevel][3]), float.Parse(MyGameData.totalLevelData[MyGameData.currentChallengeLevel][2]), "data/boss/" + nameOfAICars[j]);
                 totalAiCar[i][j] = new AiCar(blueprint, new Vector3(0f,  -20 - j*10, 0f), new Vector3(0f, 0f, 0f), "AI_CARS_" + j, true);
 
                 totalAiCar[i][j].car.SetActiveRecursively(false);

@@ -263,11 +263,11 @@ public class AiCar
 
 				if(!isChallengeMethod)
 				{
-					CarComponents[j]=WeaponFactory.produceAIWeapon(car,aiBluePrint.stage,AssembleCenter.movingItemTypeID,level,newParent.name,ref newParent);
+					CarComponents[j]=WeaponFactory.produceAIWeapon(car,aiBluePrint.stage,itemID,level,newParent.name,ref newParent);
 				}
 				else
 				{
-					CarComponents[j]=WeaponFactory.produceAIWeaponFroChallenge(car,aiBluePrint.atk,AssembleCenter.movingItemTypeID,level,newParent.name,ref newParent);
+					CarComponents[j]=WeaponFactory.produceAIWeaponFroChallenge(car,aiBluePrint.atk,itemID,level,newParent.name,ref newParent);
 				}
 
 			}

@@ -172,7 +172,7 @@ public class WeaponFactory
         {
             ggg = typeId - 12;
             itemID = ggg * 15 + stage;
-            atk = float.Parse(MyGameData.totalWeaponItemData[stage][5]);
+            atk = float.Parse(MyGameData.totalWeaponItemData[itemID][5]);
         }
         CarComponent com = WeaponFactory.produceWeaponKind(car,-1, typeId, type, name, ref gob,atk, 9);
         com.setWeaponLayer(9);
