@@ -5,6 +5,7 @@
 //    first line the root; components are classes looked up by name (global namespace first, then UnityEngine);
 //    a path starting with '!' makes that object inactive (activeSelf false); blank lines and '#' lines are skipped.
 //    The prefab is an inactive template outside the scene (no Awake); Object.Instantiate clones it into the scene;
+//  - a blank material for an untyped load where the blank placeholder <path>.mat is shipped;
 //  - anything else (art, prefabs not shipped): a blank placeholder of the asked type named after the path's last part;
 //    a missing text asset gives null.
 using System;
@@ -50,6 +51,7 @@ namespace UnityEngine
 		{
 			string file = Path.Combine(Root, path);
 			string leaf = path.Substring(path.LastIndexOf('/') + 1);
+			if (t == null && File.Exists(file + ".mat")) t = typeof(Material);
 			if (t == null || t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t))
 			{
 				if (File.Exists(file + ".prefab.txt"))
