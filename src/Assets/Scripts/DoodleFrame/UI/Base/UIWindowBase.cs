@@ -1,0 +1,175 @@
+using System;
+using System.Reflection;
+using UnityEngine;
+
+namespace Doodle
+{
+    // Base of every window of the Doodle UI framework. The manager (Singleton<UIManagerBase>) keeps the
+    // shown windows; a window shows through ShowStatic and hides through Dismiss/InternalHide.
+    public abstract class UIWindowBase : MonoBehaviour
+    {
+        public UIWindowData windowData = new UIWindowData();
+
+        private bool isClonedCopy;
+        private string prefabFolder;
+        private Action onDestroyAction;
+        private static string pendingFolder;
+
+        public abstract int Key();
+
+        public bool Enable { get; set; }
+
+        public bool isEnable
+        {
+            get { return Enable; }
+        }
+
+        // true for windows made from a prefab by ShowStatic: they are destroyed when hidden
+        public bool IsClonedCopy
+        {
+            get { return isClonedCopy; }
+        }
+
+        protected virtual void Awake()
+        {
+            // a fresh copy of the settings and no state taken over from the object this one was cloned from
+            windowData = windowData.Copy();
+            onDestroyAction = null;
+            isClonedCopy = false;
+            Enable = true;
+            BindReferences();
+            OnAwakeInit();
+        }
+
+        public virtual void OnAwakeInit()
+        {
+        }
+
+        public virtual void OnShowWindow(WindowCoreData data = null)
+        {
+        }
+
+        public virtual void OnAddColliderBg(GameObject obj)
+        {
+        }
+
+        // seconds the hide animation takes
+        public virtual float OnPreHideWindow()
+        {
+            return 0;
+        }
+
+        public virtual void OnHideWindow()
+        {
+        }
+
+        public virtual void OnDestroyWindow()
+        {
+            Action action = onDestroyAction;
+            onDestroyAction = null;
+            if (action != null)
+                action();
+            Destroy(gameObject);
+        }
+
+        public void SetOnDestroyAction(Action action)
+        {
+            onDestroyAction = action;
+        }
+
+        public virtual void Dismiss()
+        {
+            if (!isEnable)
+                return;
+            InternalHide();
+        }
+
+        public virtual void InternalHide(Action onFinish = null)
+        {
+            Enable = false;
+            OnPreHideWindow();
+            Singleton<UIManagerBase>.Instance.HideWindow(Key(), this);
+            OnHideWindow();
+
+            if (onFinish != null)
+                onFinish();
+
+            if (windowData.destroyAfterHide)
+            {
+                Singleton<UIManagerBase>.Instance.RemoveWindow(Key(), this);
+                OnDestroyWindow();
+            }
+            else if (IsClonedCopy)
+            {
+                OnDestroyWindow();
+            }
+        }
+
+        // Loads the window prefab at Resources/<prefabPath>, makes a copy of it in the scene and shows it.
+        public static UIWindowBase ShowStatic(string prefabPath)
+        {
+            GameObject prefab = Resources.Load(prefabPath) as GameObject;
+            if (prefab == null)
+            {
+                Debug.LogError("UIWindowBase.ShowStatic: no prefab " + prefabPath);
+                return null;
+            }
+
+            int slash = prefabPath.LastIndexOf('/');
+            pendingFolder = slash < 0 ? "" : prefabPath.Substring(0, slash + 1);
+            GameObject go = Instantiate(prefab) as GameObject;
+            pendingFolder = null;
+
+            UIWindowBase window = go == null ? null : go.GetComponent<UIWindowBase>();
+            if (window == null)
+            {
+                Debug.LogError("UIWindowBase.ShowStatic: " + prefabPath + " is not a window");
+                if (go != null)
+                    Destroy(go);
+                return null;
+            }
+
+            go.name = prefab.name;
+            window.isClonedCopy = true;
+            Singleton<UIManagerBase>.Instance.ShowWindow(window);
+            return window;
+        }
+
+        // Stand-in for the references a Unity editor stores in the prefab: each null public field of the
+        // window's own class (GameObject, Transform or a component type) is set to the descendant named like
+        // the field (or its component of that type); a GameObject field named "...Prefab" with no such child
+        // is loaded from the Resources folder of the prefab ShowStatic made the window from.
+        private void BindReferences()
+        {
+            if (prefabFolder == null)
+                prefabFolder = pendingFolder;
+            Transform[] all = gameObject.GetComponentsInChildren<Transform>(true);
+
+            foreach (FieldInfo field in GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
+            {
+                Type type = field.FieldType;
+                if (field.DeclaringType == typeof(UIWindowBase) || !typeof(UnityEngine.Object).IsAssignableFrom(type))
+                    continue;
+                if ((field.GetValue(this) as UnityEngine.Object) != null)
+                    continue;
+
+                UnityEngine.Object value = null;
+                foreach (Transform t in all)
+                {
+                    if (t == transform || t.name != field.Name)
+                        continue;
+                    if (type == typeof(GameObject)) value = t.gameObject;
+                    else if (type == typeof(Transform)) value = t;
+                    else value = t.GetComponent(type.Name);
+                    break;
+                }
+
+                if (value == null && type == typeof(GameObject) && prefabFolder != null && field.Name.EndsWith("Prefab"))
+                    value = Resources.Load(prefabFolder + field.Name) as GameObject;
+
+                if (value != null)
+                    field.SetValue(this, value);
+            }
+        }
+    }
+}
