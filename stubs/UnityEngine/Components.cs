@@ -307,7 +307,7 @@ namespace UnityEngine
 
 	public class Renderer : Component
 	{
-		Material[] m_Materials = new Material[0];
+		Material[] m_Materials = { new Material() };
 		public bool enabled { get; set; } = true;
 		public Material[] materials
 		{

@@ -4,6 +4,7 @@
 //  - a prefab from <path>.prefab.txt, one line an object: "<path in the tree>: <Component> <Component> ...",
 //    first line the root; components are classes looked up by name (global namespace first, then UnityEngine);
 //    a path starting with '!' makes that object inactive (activeSelf false); blank lines and '#' lines are skipped.
+//    null public fields of its scripts are bound by name (see BindReferences), as Unity keeps a prefab's references;
 //    The prefab is an inactive template outside the scene (no Awake); Object.Instantiate clones it into the scene;
 //  - a blank material for an untyped load where the blank placeholder <path>.mat is shipped;
 //  - anything else (art, prefabs not shipped): a blank placeholder of the asked type named after the path's last part;
@@ -123,7 +124,35 @@ namespace UnityEngine
 					go.AddComponent(ct);
 				}
 			}
-			return root ?? new GameObject(leaf, true);
+			if (root == null) return new GameObject(leaf, true);
+			BindReferences(root, file.Substring(0, file.Length - leaf.Length - ".prefab.txt".Length));
+			return root;
+		}
+
+		// The references Unity stores in a prefab: each null public field of a script (GameObject, Transform or a
+		// component type) is set to the descendant named like the field (or its component of that type); a GameObject
+		// field named "...Prefab" with no such descendant is the prefab of that name in the same folder, where one is shipped.
+		static void BindReferences(GameObject root, string folder)
+		{
+			foreach (MonoBehaviour mb in root.GetComponentsInChildren<MonoBehaviour>(true))
+			{
+				Transform[] below = mb.gameObject.GetComponentsInChildren<Transform>(true);
+				foreach (System.Reflection.FieldInfo f in mb.GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public))
+				{
+					Type t = f.FieldType;
+					if (!typeof(Object).IsAssignableFrom(t) || (f.GetValue(mb) as Object) != null) continue;
+					Object value = null;
+					foreach (Transform d in below)
+					{
+						if (d == mb.transform || d.name != f.Name) continue;
+						value = t == typeof(GameObject) ? d.gameObject : t == typeof(Transform) ? d : (Object)d.GetComponent(t);
+						break;
+					}
+					if (value == null && t == typeof(GameObject) && f.Name.EndsWith("Prefab") && File.Exists(Path.Combine(folder, f.Name + ".prefab.txt")))
+						value = BuildPrefab(Path.Combine(folder, f.Name + ".prefab.txt"), f.Name);
+					if (value != null) f.SetValue(mb, value);
+				}
+			}
 		}
 	}
 }

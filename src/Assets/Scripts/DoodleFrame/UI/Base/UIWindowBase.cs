@@ -1,5 +1,4 @@
 using System;
-using System.Reflection;
 using UnityEngine;
 
 namespace Doodle
@@ -11,9 +10,7 @@ namespace Doodle
         public UIWindowData windowData = new UIWindowData();
 
         private bool isClonedCopy;
-        private string prefabFolder;
         private Action onDestroyAction;
-        private static string pendingFolder;
 
         public abstract int Key();
 
@@ -37,7 +34,6 @@ namespace Doodle
             onDestroyAction = null;
             isClonedCopy = false;
             Enable = true;
-            BindReferences();
             OnAwakeInit();
         }
 
@@ -115,10 +111,7 @@ namespace Doodle
                 return null;
             }
 
-            int slash = prefabPath.LastIndexOf('/');
-            pendingFolder = slash < 0 ? "" : prefabPath.Substring(0, slash + 1);
             GameObject go = Instantiate(prefab) as GameObject;
-            pendingFolder = null;
 
             UIWindowBase window = go == null ? null : go.GetComponent<UIWindowBase>();
             if (window == null)
@@ -133,43 +126,6 @@ namespace Doodle
             window.isClonedCopy = true;
             Singleton<UIManagerBase>.Instance.ShowWindow(window);
             return window;
-        }
-
-        // Stand-in for the references a Unity editor stores in the prefab: each null public field of the
-        // window's own class (GameObject, Transform or a component type) is set to the descendant named like
-        // the field (or its component of that type); a GameObject field named "...Prefab" with no such child
-        // is loaded from the Resources folder of the prefab ShowStatic made the window from.
-        private void BindReferences()
-        {
-            if (prefabFolder == null)
-                prefabFolder = pendingFolder;
-            Transform[] all = gameObject.GetComponentsInChildren<Transform>(true);
-
-            foreach (FieldInfo field in GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
-            {
-                Type type = field.FieldType;
-                if (field.DeclaringType == typeof(UIWindowBase) || !typeof(UnityEngine.Object).IsAssignableFrom(type))
-                    continue;
-                if ((field.GetValue(this) as UnityEngine.Object) != null)
-                    continue;
-
-                UnityEngine.Object value = null;
-                foreach (Transform t in all)
-                {
-                    if (t == transform || t.name != field.Name)
-                        continue;
-                    if (type == typeof(GameObject)) value = t.gameObject;
-                    else if (type == typeof(Transform)) value = t;
-                    else value = t.GetComponent(type.Name);
-                    break;
-                }
-
-                if (value == null && type == typeof(GameObject) && prefabFolder != null && field.Name.EndsWith("Prefab"))
-                    value = Resources.Load(prefabFolder + field.Name) as GameObject;
-
-                if (value != null)
-                    field.SetValue(this, value);
-            }
         }
     }
 }
