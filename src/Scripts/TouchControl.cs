@@ -203,12 +203,13 @@ public class TouchControl : MonoBehaviour {
 
                             if (type != 1)
                             {
+                                GameObject part = AssembleCenter.hasPutItem[i].transform.GetChild(0).gameObject;
                                 AssembleCenter.CarComponents[i] = WeaponFactory.producePlayerWeapon(AssembleCenter.player,
                                     AssembleCenter.currentPlayerItemID,
                                     AssembleCenter.movingItemTypeID,
                                     type,
-                                    AssembleCenter.hasPutItem[i].transform.GetChild(0).name,
-                                    ref AssembleCenter.hasPutItem[i]);
+                                    part.name,
+                                    ref part);
                             }
                             else
                             {
