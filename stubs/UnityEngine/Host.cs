@@ -47,6 +47,8 @@ namespace UnityEngine
 		public static readonly List<Exception> Errors = new List<Exception>();
 		/// <summary>Makes Input.GetKey/GetKeyDown/GetKeyUp(k) true during the next frame only.</summary>
 		public static void PressKey(KeyCode k) { Input.Press(k); }
+		/// <summary>Where the mouse (touch) is, read by Input.mousePosition (zero after Reset).</summary>
+		public static Vector3 MousePosition;
 		/// <summary>True while Step is running a frame.</summary>
 		public static bool InFrame { get { return inStep; } }
 
@@ -158,6 +160,7 @@ namespace UnityEngine
 			pendingLevel = null; fixedAccumulator = 0;
 			Time.Reset(); Input.Reset();
 			RequestedLevel = null; LoadCount = 0; QuitRequested = false; Errors.Clear();
+			MousePosition = Vector3.zero;
 			Resources.ClearCache();
 			Physics.gravity = new Vector3(0f, -9.81f, 0f);
 		}

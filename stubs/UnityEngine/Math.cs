@@ -392,8 +392,9 @@ namespace UnityEngine
 		}
 	}
 
-	// Layer names: Unity's built-in ones, then each new name gets the next free user layer (8..31) on first use,
-	// standing in for the project's layer settings, which are not part of the scripts.
+	// Layer names: Unity's built-in ones and this project's layer settings (ProjectSettings is not in the repository:
+	// enemy 9 and player 10 are the numbers the scripts set with setLayer, land the first user layer);
+	// any other name gets the next free user layer on first use.
 	public struct LayerMask
 	{
 		int m_Mask;
@@ -402,8 +403,9 @@ namespace UnityEngine
 		public static implicit operator LayerMask(int intVal) { LayerMask m; m.m_Mask = intVal; return m; }
 
 		static readonly Dictionary<string, int> layers = new Dictionary<string, int> {
-			{ "Default", 0 }, { "TransparentFX", 1 }, { "Ignore Raycast", 2 }, { "Water", 4 }, { "UI", 5 } };
-		static int nextUserLayer = 8;
+			{ "Default", 0 }, { "TransparentFX", 1 }, { "Ignore Raycast", 2 }, { "Water", 4 }, { "UI", 5 },
+			{ "land", 8 }, { "enemy", 9 }, { "player", 10 } };
+		static int nextUserLayer = 11;
 		public static int NameToLayer(string layerName)
 		{
 			if (layerName == null) return -1;

@@ -97,7 +97,7 @@ namespace UnityEngine
 		public static bool GetKey(KeyCode key) { return current.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return current.Contains(key); }
 		public static bool GetKeyUp(KeyCode key) { return current.Contains(key); }
-		public static Vector3 mousePosition { get { return Vector3.zero; } }
+		public static Vector3 mousePosition { get { return Host.MousePosition; } }
 		public static int touchCount { get { return 0; } }
 	}
 
@@ -165,17 +165,19 @@ namespace UnityEngine
 
 	public enum PrimitiveType { Sphere = 0, Capsule = 1, Cylinder = 2, Cube = 3, Plane = 4, Quad = 5 }
 
-	// ---- Android bridge: the publisher's SDK is not here; every call does nothing and returns default ----
+	// ---- Android bridge: the publisher's SDK is not here; every call does nothing and returns default (a do-nothing object for AndroidJavaObject) ----
 	public delegate void AndroidJavaRunnable();
 	public class AndroidJavaObject : IDisposable
 	{
 		public AndroidJavaObject(string className, params object[] args) { }
 		internal AndroidJavaObject() { }
 		public void Call(string methodName, params object[] args) { }
-		public ReturnType Call<ReturnType>(string methodName, params object[] args) { return default(ReturnType); }
+		public ReturnType Call<ReturnType>(string methodName, params object[] args) { return Result<ReturnType>(); }
 		public void CallStatic(string methodName, params object[] args) { }
-		public ReturnType CallStatic<ReturnType>(string methodName, params object[] args) { return default(ReturnType); }
-		public FieldType GetStatic<FieldType>(string fieldName) { return default(FieldType); }
+		public ReturnType CallStatic<ReturnType>(string methodName, params object[] args) { return Result<ReturnType>(); }
+		public FieldType GetStatic<FieldType>(string fieldName) { return Result<FieldType>(); }
+		// a Java object asked for is a stand-in whose calls also do nothing (chained calls such as a toast do not fail)
+		static T Result<T>() { return typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject() : default(T); }
 		public void Dispose() { }
 	}
 	public class AndroidJavaClass : AndroidJavaObject
