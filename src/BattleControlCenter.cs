@@ -63,6 +63,7 @@ public class BattleControlCenter : MonoBehaviour
         {
             Debug.Log("AssembleCenter.player == null======================================================================");
             Application.LoadLevel("scene_main");
+            return;
         }
         myCarHps = GameObject.Find("UI Root").GetComponent<car_hp>();
 

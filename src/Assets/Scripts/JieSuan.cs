@@ -60,6 +60,7 @@ public class JieSuan : MonoBehaviour {
 					
 					goldReward = int.Parse( MyGameData.totalLevelData[MyGameData.currentChallengeLevel][9] );
 					diamondReward = 0;
+					MyGameData.addMoney( goldReward);
 					
 					UI_control.hideUI( ref uiFight);
 					

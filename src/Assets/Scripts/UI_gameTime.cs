@@ -49,7 +49,7 @@ public class UI_gameTime : MonoBehaviour
 	
 	void showPreDaoJiShi ()
 	{
-		if (BattleControlCenter.myGameState == BattleControlCenter.GameState.onGame) {
+		if (BattleControlCenter.myGameState == BattleControlCenter.GameState.preStart) {
 			if (daojishiNum == 3) {
 				if (BattleControlCenter.totalTime >= 1 && BattleControlCenter.totalTime < 2) {
 					daojishiNum = 2;

@@ -151,7 +151,7 @@ public class MyGameData
             freeChestTime -= deltaTime;
             if (freeChestTime <= 0)
             {
-                freeChestTime = 0;
+                freeChestTime = FREEBOXTIME;
                 freeChestNum = 1;
                 isNewFreeBoxReaward = true;
             }
