@@ -12,6 +12,7 @@ public static class BattleScene
 		MyGameData.setStageByCups();
 		Object.DontDestroyOnLoad(AssembleCenter.player);
 		Application.LoadLevel("scene_loading");
+		Host.Step();   // the garage is unloaded at the end of the frame
 	}
 
 	// The objects BattleControlCenter.Awake and its scripts look up, then BattleControlCenter itself (it wakes at once).

@@ -271,6 +271,7 @@ public class MainScreenTests : GameTest
 		Assert.Equal(MyScreen.quick, MyGameData.currentScreen);
 		Assert.Equal(0, AssembleCenter.currentBluePrintNum);
 		Assert.True(AssembleCenter.player != null);
+		Host.Step();
 		Assert.True(AssembleCenter.car.transform.childCount > 0);
 		Assert.True(ui == null);
 

@@ -86,6 +86,7 @@ namespace UnityEngine
 			inStep = true;
 			try
 			{
+				EndOfFrame();
 				Input.BeginFrame();
 				Time.m_DeltaTime = FrameSeconds * Time.timeScale;
 				Time.m_Time += Time.m_DeltaTime;
@@ -114,8 +115,7 @@ namespace UnityEngine
 				RunMessage("LateUpdate");
 				inEndPhase = true;
 				RunCoroutines(true);
-				ProcessDestroys();
-				if (pendingLevel != null) { string l = pendingLevel; pendingLevel = null; DoLoadLevel(l); }
+				EndOfFrame();
 			}
 			finally
 			{
@@ -408,8 +408,14 @@ namespace UnityEngine
 		internal static void Destroy(Object obj, float t)
 		{
 			if (obj == null) return;
-			if (t > 0f || inStep) pendingDestroy.Add(new KeyValuePair<Object, double>(obj, Time.m_Time + Math.Max(0f, t)));
-			else DestroyNow(obj, true);
+			pendingDestroy.Add(new KeyValuePair<Object, double>(obj, Time.m_Time + Math.Max(0f, t)));
+		}
+		// what Unity does at the end of a frame: the destroys and the level load asked for during it
+		// (asked for between frames, by a host or a test: at the start of the next one)
+		static void EndOfFrame()
+		{
+			ProcessDestroys();
+			if (pendingLevel != null) { string l = pendingLevel; pendingLevel = null; DoLoadLevel(l); }
 		}
 		static void ProcessDestroys()
 		{
@@ -480,8 +486,7 @@ namespace UnityEngine
 		{
 			RequestedLevel = name;
 			LoadCount++;
-			if (inStep) pendingLevel = name;
-			else DoLoadLevel(name);
+			pendingLevel = name;
 		}
 		static void DoLoadLevel(string name)
 		{
