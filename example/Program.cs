@@ -15,7 +15,7 @@ public static class Program
 
 		Scenes.SceneMain();
 		Host.Step(5);
-		Console.WriteLine("player: money " + MyGameData.money + ", diamonds " + MyGameData.diamond
+		Console.WriteLine("player (start " + MyGameData.numberOfTimesOfInter + "): money " + MyGameData.money + ", diamonds " + MyGameData.diamond
 			+ ", cups " + MyGameData.cup + ", stage " + MyGameData.stage);
 		PlayerItemManager items = MyGameData.playerItemManager;
 		Console.WriteLine("inventory: " + items.playerBodyInfoList.Count + " chassis, " + items.playerWheelInfoList.Count + " wheels, "

@@ -7,7 +7,6 @@ public class ChestTests : GameTest
 {
 	public ChestTests()
 	{
-		MyGameData.unLockingBox = null;
 		NewPlayerGuide.guideChest = false;
 		MyGameData.isSmallPhone = false;
 		MyGameData.isGoodPhone = true;

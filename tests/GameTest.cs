@@ -20,6 +20,10 @@ public abstract class GameTest : IDisposable
 		MyGameData.isInit = false;
 		MyGameData.currentScreen = MyScreen.main;
 		MyGameData.nextScene = MyGameData.NextScene.main;
+		// rewards a battle left for the hub and the unlocking chest live in statics, as in one run of the game
+		MyGameData.isNewBoxReaward = false;
+		MyGameData.isNewLockedBoxReaward = false;
+		MyGameData.unLockingBox = null;
 	}
 
 	// A new player's game, loaded as AssembleCenter starts it in scene_main.

@@ -35,22 +35,17 @@ namespace UnityEngine
 		public static string RequestedLevel;
 		/// <summary>Number of LoadLevel/LoadLevelAsync calls since Reset.</summary>
 		public static int LoadCount;
-		/// <summary>Called with the scene name once the previous scene's objects are gone: the host builds the scene here.</summary>
-		public static event Action<string> LevelLoaded;
 		/// <summary>Suppresses Debug.Log / LogWarning / print output.</summary>
 		public static bool Quiet;
 		/// <summary>Set by Application.Quit.</summary>
 		public static bool QuitRequested;
-		/// <summary>When true, an exception thrown by a script message (Update, Awake, a coroutine...) is rethrown
-		/// from Step/AddComponent; otherwise (as Unity does) it is logged to stderr, kept in Errors, and the frame goes on.</summary>
-		public static bool ThrowOnError;
+		/// <summary>Exceptions thrown by script messages (Update, Awake, a coroutine...): as Unity does, each is logged to
+		/// stderr and the frame goes on; they are kept here.</summary>
 		public static readonly List<Exception> Errors = new List<Exception>();
 		/// <summary>Makes Input.GetKey/GetKeyDown/GetKeyUp(k) true during the next frame only.</summary>
 		public static void PressKey(KeyCode k) { Input.Press(k); }
 		/// <summary>Where the mouse (touch) is, read by Input.mousePosition (zero after Reset).</summary>
 		public static Vector3 MousePosition;
-		/// <summary>True while Step is running a frame.</summary>
-		public static bool InFrame { get { return inStep; } }
 
 		static readonly List<GameObject> objects = new List<GameObject>();
 		static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
@@ -239,7 +234,6 @@ namespace UnityEngine
 		static void Report(Exception e, Object where, string what)
 		{
 			Errors.Add(e);
-			if (ThrowOnError) System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e).Throw();
 			Console.Error.WriteLine("Exception in " + (ReferenceEquals(where, null) ? "?" : where.GetType().Name) + "." + what + ": " + e);
 		}
 
@@ -253,31 +247,6 @@ namespace UnityEngine
 		/// <summary>Calls OnApplicationPause(paused) on every live behaviour.</summary>
 		public static void Pause(bool paused) { foreach (MonoBehaviour mb in LiveBehaviours()) Call(mb, "OnApplicationPause", typeof(bool), paused); }
 
-		/// <summary>Calls `method` on every script of an active object, with `arg` when the script's method takes one
-		/// parameter of that type, else without arguments (like SendMessage).</summary>
-		public static void Send(GameObject go, string method, object arg = null)
-		{
-			if (go == null || !go.activeInHierarchy) return;
-			foreach (Component c in go.m_Components.ToArray())
-			{
-				MonoBehaviour mb = c as MonoBehaviour;
-				if (mb == null || !mb.IsAlive) continue;
-				if (arg != null && FindMethod(mb.GetType(), method, arg.GetType()) != null) Call(mb, method, arg.GetType(), arg);
-				else Call(mb, method);
-			}
-		}
-		/// <summary>A contact between two objects (no physics runs here): calls OnCollision{phase}(Collision) on the scripts of
-		/// both objects, each Collision describing the other object. phase: "Enter", "Stay" or "Exit".</summary>
-		public static void Collide(GameObject a, GameObject b, Vector3 point, Vector3 normal, string phase = "Enter")
-		{
-			Collider ca = a.GetComponent<Collider>(), cb = b.GetComponent<Collider>();
-			Rigidbody ra = a.GetComponent<Rigidbody>(), rb = b.GetComponent<Rigidbody>();
-			Collision forA = new Collision(b, cb, new[] { new ContactPoint(point, normal, ca, cb) },
-				(rb != null ? rb.velocity : Vector3.zero) - (ra != null ? ra.velocity : Vector3.zero));
-			Collision forB = new Collision(a, ca, new[] { new ContactPoint(point, -normal, cb, ca) }, -forA.relativeVelocity);
-			SendTyped(a, "OnCollision" + phase, typeof(Collision), forA);
-			SendTyped(b, "OnCollision" + phase, typeof(Collision), forB);
-		}
 		/// <summary>Calls OnTrigger{phase}(Collider) on both objects' scripts, each with the other's collider.</summary>
 		public static void Trigger(GameObject a, GameObject b, string phase = "Enter")
 		{
@@ -493,8 +462,6 @@ namespace UnityEngine
 			foreach (GameObject go in objects.ToArray())
 				if (!go.m_Destroyed && go.m_Transform.m_Parent == null && !go.m_DontDestroy) DestroyNow(go, true);
 			Compact();
-			Action<string> h = LevelLoaded;
-			if (h != null) h(name);
 		}
 
 		internal static GameObject FindGameObject(string name)
