@@ -80,26 +80,8 @@ namespace Doodle
             InternalHide();
         }
 
-        public virtual void InternalHide(Action onFinish = null)
-        {
-            Enable = false;
-            OnPreHideWindow();
-            Singleton<UIManagerBase>.Instance.HideWindow(Key(), this);
-            OnHideWindow();
-
-            if (onFinish != null)
-                onFinish();
-
-            if (windowData.destroyAfterHide)
-            {
-                Singleton<UIManagerBase>.Instance.RemoveWindow(Key(), this);
-                OnDestroyWindow();
-            }
-            else if (IsClonedCopy)
-            {
-                OnDestroyWindow();
-            }
-        }
+        // hides the window through the manager (UICoroutineWindow: after the hide animation)
+        public abstract void InternalHide(Action onFinish = null);
 
         // Loads the window prefab at Resources/<prefabPath>, makes a copy of it in the scene and shows it.
         public static UIWindowBase ShowStatic(string prefabPath)

@@ -3,12 +3,10 @@ using UnityEngine;
 
 namespace Doodle
 {
-    // Keeps the windows of the Doodle UI framework: the shown ones by key, and every window it has shown
-    // until it is removed. Windows call HideWindow/RemoveWindow from their hide routine.
+    // Keeps the shown windows of the Doodle UI framework by key. Windows call HideWindow/RemoveWindow from their hide routine.
     public class UIManagerBase : Singleton<UIManagerBase>
     {
         private readonly List<UIWindowBase> shownWindows = new List<UIWindowBase>();
-        private readonly List<UIWindowBase> allWindows = new List<UIWindowBase>();
 
         // listeners of the UI events UIEventManager.HandleEvent passes on
         public event XEventListener eventListeners;
@@ -19,10 +17,7 @@ namespace Doodle
                 return;
 
             shownWindows.RemoveAll(w => w == null || w == window);
-            allWindows.RemoveAll(w => w == null);
             shownWindows.Add(window);
-            if (!allWindows.Contains(window))
-                allWindows.Add(window);
 
             window.gameObject.SetActive(true);
             window.Enable = true;
@@ -54,24 +49,13 @@ namespace Doodle
 
         public void HideWindow(int key, UIWindowBase window)
         {
-            if (window == null)
-                window = GetShownWindow(key);
-            if (window == null)
-                return;
-
             shownWindows.Remove(window);
             window.gameObject.SetActive(false);
         }
 
         public void RemoveWindow(int key, UIWindowBase window)
         {
-            if (window == null)
-                window = GetShownWindow(key);
-            if (window == null)
-                return;
-
             shownWindows.Remove(window);
-            allWindows.Remove(window);
         }
 
         public void DispatchEvent(string eventName, int id)
