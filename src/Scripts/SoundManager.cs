@@ -3,17 +3,11 @@ using UnityEngine;
 // the Doodle template's sound call, played through AudioController
 public class SoundManager
 {
-	public const string SOUND_BUTTON = "s_button";
+	public const AudioType SOUND_BUTTON = AudioType.s_button;
 
-	// name: an AudioType name; the two flags of the template's call are not used
-	public static void PlaySound(string name, bool oneShot, bool loop)
+	// the template's two flags (one shot, loop) are not used: AudioController knows which sounds loop
+	public static void PlaySound(AudioType sound, bool oneShot, bool loop)
 	{
-		AudioType t = AudioType.s_button;
-		if (name != SOUND_BUTTON)
-		{
-			try { t = (AudioType)System.Enum.Parse(typeof(AudioType), name); }
-			catch (System.ArgumentException) { Debug.Log("SoundManager: no sound " + name); return; }
-		}
-		AudioController.instance.play(t);
+		AudioController.instance.play(sound);
 	}
 }
