@@ -39,10 +39,15 @@ public class DataTests : GameTest
 		float hp = AssembleCenter.currentCarHp;
 
 		MyGameData.addMoney(120);
+		MyGameData.addDiamond(5);
+		MyGameData.addCup(300);
 		MyPrefsControl.writePlayerInfo();
 		Restart();
 		StartGarage();
 		Assert.Equal(620, MyGameData.money);
+		Assert.Equal(15, MyGameData.diamond);
+		Assert.Equal(310, MyGameData.cup);
+		Assert.Equal(1, MyGameData.stage);
 		Assert.Equal(blueprint, AssembleCenter.currentBluePrint.makeString());
 		Assert.Equal(hp, AssembleCenter.currentCarHp);
 		NoScriptErrors();
