@@ -112,6 +112,12 @@ public class DataTests : GameTest
 				Assert.Equal(new Vector3(float.Parse(hole[4]), float.Parse(hole[5]), float.Parse(hole[6])), info.getLocalRotation(3 + k));
 			}
 			Assert.NotEqual(info.getLocalPos(3), info.getLocalPos(4));
+
+			// two weapon holes come from two different groups; one may be any hole of the body
+			int[] pair = BluePrintControl.setBodyHoleID(body, 2);
+			CarBodyInfo two = BluePrintControl.createCarBodyInfo(0, body, 0, pair[0], pair[1]);
+			Assert.NotEqual(two.getHoloKey(3), two.getHoloKey(4));
+			Assert.InRange(BluePrintControl.setBodyHoleID(body, 1)[0], 0, rows.Length - 5);
 		}
 	}
 
