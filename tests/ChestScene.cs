@@ -93,25 +93,6 @@ public static class ChestScene
 	public static void Click(Component c) { Click(c.gameObject); }
 	public static void Click(GameObject go) { UIEventListener.Get(go).onClick(go); }
 
-	// a click raised inside a frame, as NGUI's UICamera raises it from its Update (a LoadLevel then waits for the frame's end)
-	public static void ClickInFrame(Transform t)
-	{
-		new GameObject("touch").AddComponent<Touch>().target = t.gameObject;
-		Host.Step();
-	}
-
-	class Touch : MonoBehaviour
-	{
-		public GameObject target;
-		void Update()
-		{
-			if (target == null) return;
-			GameObject go = target;
-			target = null;
-			Click(go);
-		}
-	}
-
 	static Transform Node(Transform parent, string name)
 	{
 		GameObject go = new GameObject(name);

@@ -289,9 +289,10 @@ public class ChestTests : GameTest
 		Host.RunFor(0.5f);
 		Assert.False(ui.ui_unLockLevel.gameObject.activeSelf);
 
-		ChestScene.ClickInFrame(levels[3]);
+		ChestScene.Click(levels[3]);
 		Assert.Null(Host.RequestedLevel);
-		ChestScene.ClickInFrame(levels[2]);
+		ChestScene.Click(levels[2]);
+		Host.Step();
 		Assert.Equal("scene_loading", Host.RequestedLevel);
 		NoScriptErrors();
 	}
