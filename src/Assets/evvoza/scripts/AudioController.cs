@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 
 // the game's music and UI sound player: made on first use, kept across scenes
@@ -22,7 +21,6 @@ public class AudioController : MonoBehaviour
 
 	AudioSource musicSource;
 	AudioSource soundSource;
-	Dictionary<AudioType, AudioClip> clips = new Dictionary<AudioType, AudioClip>();
 
 	// what is playing now: the music (Null_Start when none) and the last sound played
 	public AudioType currentMusic = AudioType.Null_Start;
@@ -53,13 +51,7 @@ public class AudioController : MonoBehaviour
 
 	AudioClip GetClip(AudioType t)
 	{
-		AudioClip clip;
-		if (!clips.TryGetValue(t, out clip) || clip == null)
-		{
-			clip = Resources.Load(t.ToString(), typeof(AudioClip)) as AudioClip;
-			clips[t] = clip;
-		}
-		return clip;
+		return Resources.Load(t.ToString(), typeof(AudioClip)) as AudioClip;
 	}
 
 	public void play(AudioType t)
