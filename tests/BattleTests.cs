@@ -171,6 +171,16 @@ public class BattleTests : GameTest
 		Assert.Equal(BattleControlCenter.playerHp / fight.totalHp, hud.blood_red.fillAmount, 3);
 		Assert.NotNull(BuffIcon("UI_zhanDou_zhuangTai_ranShao"));
 
+		// an enemy's grab claw holds the burning player: both icons show
+		GameObject claw = new GameObject("claw");
+		claw.tag = "peiJian_jiXieZhua_1";
+		claw.layer = LayerMask.NameToLayer("enemy");
+		claw.AddComponent<BoxCollider>().isTrigger = true;
+		Host.Trigger(player, claw);
+		Host.Step();
+		Assert.NotNull(BuffIcon("UI_zhanDou_zhuangTai_jinGu"));
+		Assert.NotNull(BuffIcon("UI_zhanDou_zhuangTai_ranShao"));
+
 		Host.Trigger(player, Flame().gameObject, "Exit");
 		hp = fight.hp;
 		Host.Step(10);   // out of the flame: the burn goes on

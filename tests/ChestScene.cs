@@ -7,13 +7,20 @@ public static class ChestScene
 	// scene_main with the chest dialogs filled in, started, and the player gone to the chest shelf (tap on the shelf)
 	public static UI_main Shelf()
 	{
+		UI_main ui = Build();
+		Host.Step();
+		Click(ui.shelvesCollider);
+		Host.RunFor(1.2f);
+		return ui;
+	}
+
+	// scene_main with the chest dialogs filled in, before its Start
+	public static UI_main Build()
+	{
 		UI_main ui = MainScene.Build();
 		Fill(UI_boxUnlock.instcance);
 		Fill(ui.ui_newBox);
 		Store(ui.transform.root);
-		Host.Step();
-		Click(ui.shelvesCollider);
-		Host.RunFor(1.2f);
 		return ui;
 	}
 

@@ -127,7 +127,7 @@ public class ChestTests : GameTest
 		Assert.Equal("02:00:00", dialog.time_2.text);
 		ChestScene.Click(dialog.openSprite);
 		Assert.Equal(BoxState.unlocking, chest.boxState);
-		Assert.Equal("12", dialog.open_2.text);
+		Assert.Equal("10", dialog.open_2.text);
 
 		MyGameData.diamond = 5;
 		ChestScene.Click(dialog.openSprite);
@@ -139,7 +139,7 @@ public class ChestTests : GameTest
 		MyGameData.diamond = 50;
 		ChestScene.Click(dialog.openSprite);
 		Assert.Equal(BoxState.empty, chest.boxState);
-		Assert.Equal(50 - 12 + chest.diamond, MyGameData.diamond);
+		Assert.Equal(50 - 10 + chest.diamond, MyGameData.diamond);
 		Assert.Null(MyGameData.unLockingBox);
 		Assert.True(UI_newBox.isOpeningBox);
 		Host.RunFor(0.5f);

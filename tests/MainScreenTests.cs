@@ -389,10 +389,12 @@ public class MainScreenTests : GameTest
 		Assert.Equal(4, NewPlayerGuide.currentStep);
 		Assert.Equal("scene_loading", Host.RequestedLevel);
 
-		// the first quick win saved checkpoint 1: the next start resumes at step 7 (to the chest shelf)
+		// the first quick win saved checkpoint 1 and shelved the guide's silver chest (JieSuan: key 3); leaving the game
+		// saves the shelf: the next start resumes at step 7 (to the chest shelf)
 		PlayerPrefs.SetInt("guidePoint", 1);
+		MyGameData.playerChests[0] = new Chest(3, 7200f, BoxState.locked);
 		Restart();
-		ui = MainScene.Build();
+		ui = ChestScene.Build();
 		guide = Guide();
 		Host.Step();
 		Assert.Equal(7, NewPlayerGuide.currentStep);
@@ -404,6 +406,20 @@ public class MainScreenTests : GameTest
 		Assert.Equal(MyScreen.box, MyGameData.currentScreen);
 		Back();
 		Assert.Equal(MyScreen.box, MyGameData.currentScreen);
+
+		// steps 9 and 10: the chest's dialog starts its unlocking, then it opens at once for the new player's own diamonds
+		Chest chest = MyGameData.playerChests[0];
+		Click(guide.step8);
+		Click(guide.step9);
+		Assert.Equal(BoxState.unlocking, chest.boxState);
+		Click(guide.step10);
+		Assert.Equal(BoxState.empty, chest.boxState);
+		Assert.Equal(10 - 10 + chest.diamond, MyGameData.diamond);
+		Assert.Equal(4, MyGameData.currentBoxItemList.Count);
+		Assert.Contains(MyGameData.currentBoxItemList[0], MyGameData.playerItemManager.getDataListByType(0));
+		Assert.Equal(11, NewPlayerGuide.currentStep);
+		Assert.Equal(2, PlayerPrefs.GetInt("guidePoint"));
+		Host.RunFor(0.5f);
 		NoScriptErrors();
 	}
 

@@ -154,6 +154,7 @@ public class CarFightData : MonoBehaviour
 			if (isOnFire) {
 					buffCount++;	
 			}
+			if (isBeenCatched) buffCount++;
 	}
 		public List<weaponControl> sawListNowAttack = new List<weaponControl> ();
 
