@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 18, 19, 20, 22, 23: player driving, AI driving, weapons and the fitting button, battle camera, pause menu.
+// Jobs 18, 19, 20, 22, 23: player driving, AI driving, weapons and the fitting button, battle camera, pause menu; and the garage camera drag.
 // No physics runs here: the ground the cars' raycasts would find is given by setting onFloor before calling
 // the controllers' own move step (what FixedUpdate does after checkFloor).
 public class ControlTests : GameTest
@@ -20,6 +20,7 @@ public class ControlTests : GameTest
 		Touch(stick, new Vector2(50, 5000), true);   // stick pushed up: straight ahead
 		Assert.True(input.isJoyStickPressed);
 		Assert.True(input.joystickend.y > 0.99f);
+		Assert.True(Joystick.joystickAxis.y > 0.1f && Mathf.Abs(Joystick.joystickAxis.x) < 0.01f, "axis " + Joystick.joystickAxis);
 		Drive(car, input);
 		Assert.Equal(MyCarControler.CarState.accelerate, MyCarControler.carState);
 		Assert.True(body.velocity.z > 0.3f);
@@ -35,6 +36,28 @@ public class ControlTests : GameTest
 		for (int i = 0; i < 10; i++) Drive(car, input);
 		Assert.Equal(MyCarControler.CarState.stop, MyCarControler.carState);
 		Assert.Equal(0f, body.velocity.z);
+		NoScriptErrors();
+	}
+
+	[Fact]
+	public void NewJoystickGrowsSmoothlyToItsRim()
+	{
+		GameObject area = new GameObject("joystickNew");
+		area.SetActive(false);
+		JoystickNew stick = area.AddComponent<JoystickNew>();
+		stick.joyStickAreaBtn = UIEventListener.Get(area);
+		stick.allstick = Child<UIWidget>(area, "allstick");
+		stick.outsideCircle = Child<UIWidget>(stick.allstick.gameObject, "outsideCircle");
+		stick.insideCircle = Child<UIWidget>(stick.outsideCircle.gameObject, "insideCircle");
+		area.SetActive(true);
+		Host.Step();
+		UICamera.currentTouch = new UICamera.MouseOrTouch { pos = stick.globalCenter + new Vector2(59, 0) };   // just inside the 60-unit rim
+		stick.joyStickAreaBtn.onPress(area, true);
+		Host.Step();
+		Assert.True(JoystickNew.joystickend.x > 0.95f, "end " + JoystickNew.joystickend);
+		UICamera.currentTouch.pos = stick.globalCenter + new Vector2(61, 0);                                  // just outside
+		Host.Step();
+		Assert.Equal(1f, JoystickNew.joystickend.x, 3);
 		NoScriptErrors();
 	}
 
@@ -155,6 +178,9 @@ public class ControlTests : GameTest
 		GameObject go = button.gameObject;
 		Assert.True(go.activeSelf);
 		Assert.Equal("UI_zhanDou_anNiu_tuiJinQi_1", button.iconSprite.spriteName);
+		UI_battleButton spare = BuildFittingButton();           // a second button with no part left for it stays hidden
+		Host.Step();
+		Assert.False(spare.gameObject.activeSelf);
 
 		UIEventListener.Get(go).onPress(go, true);             // before the fight starts: nothing
 		Assert.False(UI_battleButton.buttonIsPressed);
@@ -241,6 +267,34 @@ public class ControlTests : GameTest
 		UIEventListener.Get(toggle).onClick(toggle);
 		Assert.False(BattleCameraControlByFinger.followMethod);
 		Assert.Equal("UI_zhanDou_sheXiangJi", icon.spriteName);
+		NoScriptErrors();
+	}
+
+	// ---------- garage camera drag (TouchControl) ----------
+
+	[Fact]
+	public void GarageDragOnALargerScreenTurnsTheCameraOnlyByTheFingersMove()
+	{
+		StartGarage();
+		MyGameData.currentScreen = MyScreen.edit;
+		MyGameData.mainCameraState = MainScreenCameraState.idle;
+		Transform cam = Camera.main.transform;
+		Vector3 start = cam.eulerAngles;
+		try
+		{
+			System.Environment.SetEnvironmentVariable("UNITY_SCREEN_WIDTH", "1600");
+			System.Environment.SetEnvironmentVariable("UNITY_SCREEN_HEIGHT", "960");
+			TouchControl.instance.touchDown(new Vector3(800, 480, 0));
+			TouchControl.instance.touchDrag(new Vector3(800, 480, 0));    // the finger has not moved yet
+			Assert.Equal(start.ToString(), cam.eulerAngles.ToString());
+			TouchControl.instance.touchDrag(new Vector3(840, 480, 0));
+			Assert.NotEqual(start.ToString(), cam.eulerAngles.ToString());
+		}
+		finally
+		{
+			System.Environment.SetEnvironmentVariable("UNITY_SCREEN_WIDTH", null);
+			System.Environment.SetEnvironmentVariable("UNITY_SCREEN_HEIGHT", null);
+		}
 		NoScriptErrors();
 	}
 

@@ -220,7 +220,7 @@ public class Joystick : MonoBehaviour
 		yvale=joystickend.y;
 		joystickend=new Vector2(xvale,yvale);
 		
-			joystickAxis = Vector2.Lerp(joystickAxis, joystickend-offset, Time.deltaTime * 10);
+			joystickAxis = Vector2.Lerp(joystickAxis, joystickend, Time.deltaTime * 10);
 	}
 
     void OnEnable()

@@ -124,7 +124,7 @@ public class JoystickNew : MonoBehaviour
 			else
 			{
 				SetInsideCircle(touchLocalPos - offset);
-				joystickend = dir / radius;
+				joystickend = dir / 60f;
 			}
 			setjoystick();
 			isOut = false;
@@ -145,7 +145,7 @@ public class JoystickNew : MonoBehaviour
 		xvale = joystickend.x;
 		yvale = joystickend.y;
 		joystickend = new Vector2(xvale, yvale);
-		joystickAxis = Vector2.Lerp(joystickAxis, joystickend - offset, Time.deltaTime * 10f);
+		joystickAxis = Vector2.Lerp(joystickAxis, joystickend, Time.deltaTime * 10f);
 	}
 
 	private void OnEnable()
