@@ -100,6 +100,7 @@ public class TouchControl : MonoBehaviour {
     
     public void touchDown( Vector3 pos)
     {
+        adjustScreenVector3(ref pos);
         AssembleCenter.first = pos;
         Debug.Log( "old+++++++++++++++++++++++++++++++++++++++++++++++++++++++" );
     }
