@@ -23,7 +23,7 @@ public class UI_battleButton : UI_myButton {
 	public bool buttonCanBeUsed = true;
 	
 	
-	void awake(){
+	void Awake(){
 		buttonIsPressed = false;
 	}
 	
@@ -98,8 +98,8 @@ public class UI_battleButton : UI_myButton {
 					break;
 			}
 
-			thisButton.gameObject.SetActiveRecursively (true);
 			if(!GameLogicControl.getInstance().getbuttonDictionary().ContainsKey(peijianName)){
+				thisButton.gameObject.SetActiveRecursively (true);
 				name = peijianName;
 				GameLogicControl.getInstance().getbuttonDictionary().Add (peijianName, new MybuttonControl (weaponID, peijianName));
 				break;
