@@ -81,7 +81,7 @@ public class buttonControl : MonoBehaviour
 		}
 		if (isWDown)
 		{
-			tank.rigidbody.AddForce(0.0f,0.0f,5000.0f);
+			tank.rigidbody.AddForce(0.0f,0.0f,5000.0f * Time.deltaTime / Time.fixedDeltaTime);
 		}
 		if (isSDown)
 		{
