@@ -53,6 +53,14 @@ public class DataTests : GameTest
 		NoScriptErrors();
 	}
 
+		// the chest won at the top cup range climbs one stage a hundred cups from 900 on
+		MyGameData.addCup(589);
+		Assert.Equal(11, MyGameData.getBoxStageByCups());
+		MyGameData.addCup(100);
+		Assert.Equal(13, MyGameData.getBoxStageByCups());
+		MyGameData.addCup(100);
+		Assert.Equal(14, MyGameData.getBoxStageByCups());
+
 	[Fact]
 	public void SmallPhoneStartsMutedWithItsOwnFirstWeapon()
 	{
@@ -93,6 +101,22 @@ public class DataTests : GameTest
 		Assert.Equal(hp, AssembleCenter.currentCarHp, 3);
 		NoScriptErrors();
 	}
+		Assert.Null(GameObject.Find("carAudioController(Clone)"));   // one audio controller, the car's own
+
+		// a short saw (type 15) takes its mount from the data of type 26 but is built and kept as type 15
+		PlayerItemData saw = new PlayerItemData(items.playerWeaponInfoList.Count, 15, 0);
+		items.playerWeaponInfoList.Add(saw);
+		int last = plan.getHoleNum() - 1;
+		plan.setItemID(last, saw.item_id);
+		AssembleCenter.createCarBySavedInfo(plan);
+		Assert.Equal(15, AssembleCenter.CarComponents[last].getTypeID());
+		Assert.Equal(15, AssembleCenter.holoInfo[last].getID());
+
+		// a chassis part gets a plain component
+		GameObject chassis = new GameObject("cheShen_tanKe_1");
+		chassis.transform.parent = AssembleCenter.player.transform;
+		CarComponent body = WeaponFactory.producePlayerWeapon(AssembleCenter.player, 0, 0, 0, chassis.name, ref chassis);
+		Assert.Same(AssembleCenter.player, body.car);
 
 	[Fact]
 	public void EachChassisGetsOneWeaponHoleFromEachGroupAsItsDataNamesThem()

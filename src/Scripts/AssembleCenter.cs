@@ -616,7 +616,7 @@ public class AssembleCenter: MonoBehaviour
         }
         if (!containsaudio)
         {
-            GameObject insGob = (GameObject)Instantiate(Instantiate(Resources.Load("carAudioController")));
+            GameObject insGob = (GameObject)Instantiate(Resources.Load("carAudioController"));
             insGob.name = "carAudioController";
             insGob.transform.parent = player.transform;
         }
@@ -712,12 +712,13 @@ public class AssembleCenter: MonoBehaviour
 				Vector3 holoStructionRotation=new Vector3(0,0,0);
 				if(itemintType==3)
 				{
-					if(weapontypeid==15)
+					int holeTypeId=weapontypeid;
+					if(holeTypeId==15)
 					{
-						weapontypeid=26;
+						holeTypeId=26;
 					}
 					int key=bluePrint.getCarBodyInfo().getHoloKey(i);
-					string holeString=bluePrint.getCarBodyInfo().getHolesStringData()[key][weapontypeid];
+					string holeString=bluePrint.getCarBodyInfo().getHolesStringData()[key][holeTypeId];
 					string[] temp=holeString.Split(',');	
 					holoStructionPos=new Vector3(float.Parse(temp[8]),float.Parse(temp[9]),float.Parse(temp[10]));
 					holoStructionRotation=new Vector3(float.Parse(temp[11]),float.Parse(temp[12]),float.Parse(temp[13]));

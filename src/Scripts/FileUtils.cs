@@ -29,7 +29,7 @@ public class FileUtils {
 		if(Application.platform == RuntimePlatform.Android) {
 			return "jar:file://" + Application.dataPath + "!/assets/";
 		} else if(Application.platform == RuntimePlatform.IPhonePlayer) {
-			return Application.dataPath + "/Raw/";
+			return "file://" + Application.dataPath + "/Raw/";
 		} else {
 			return "file://" + Application.dataPath + "/DownloadFiles/";
 		}

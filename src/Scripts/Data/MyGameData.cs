@@ -218,7 +218,7 @@ public class MyGameData
         }
         else
         {
-            result = 13 + (cup - 300) / 100;
+            result = 13 + (cup - 900) / 100;
 
             if (result > 20)
             {

@@ -23,6 +23,7 @@ public class WeaponFactory
         {
             case "cheShen_tanKe_1":
                 break;
+                com = new CarComponent();
             case "lunTai_xiaoLunTai_1":
                 com = new XiaoLunTai(ref gob);
                 addMeshCollider(ref gob, false, layer0);
