@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -50,8 +52,6 @@ public class DataTests : GameTest
 		Assert.Equal(1, MyGameData.stage);
 		Assert.Equal(blueprint, AssembleCenter.currentBluePrint.makeString());
 		Assert.Equal(hp, AssembleCenter.currentCarHp);
-		NoScriptErrors();
-	}
 
 		// the chest won at the top cup range climbs one stage a hundred cups from 900 on
 		MyGameData.addCup(589);
@@ -60,6 +60,8 @@ public class DataTests : GameTest
 		Assert.Equal(13, MyGameData.getBoxStageByCups());
 		MyGameData.addCup(100);
 		Assert.Equal(14, MyGameData.getBoxStageByCups());
+		NoScriptErrors();
+	}
 
 	[Fact]
 	public void SmallPhoneStartsMutedWithItsOwnFirstWeapon()
@@ -99,8 +101,6 @@ public class DataTests : GameTest
 		}
 		Assert.Equal(atk, AssembleCenter.currentCarAtk, 3);
 		Assert.Equal(hp, AssembleCenter.currentCarHp, 3);
-		NoScriptErrors();
-	}
 		Assert.Null(GameObject.Find("carAudioController(Clone)"));   // one audio controller, the car's own
 
 		// a short saw (type 15) takes its mount from the data of type 26 but is built and kept as type 15
@@ -117,6 +117,8 @@ public class DataTests : GameTest
 		chassis.transform.parent = AssembleCenter.player.transform;
 		CarComponent body = WeaponFactory.producePlayerWeapon(AssembleCenter.player, 0, 0, 0, chassis.name, ref chassis);
 		Assert.Same(AssembleCenter.player, body.car);
+		NoScriptErrors();
+	}
 
 	[Fact]
 	public void EachChassisGetsOneWeaponHoleFromEachGroupAsItsDataNamesThem()
@@ -216,5 +218,55 @@ public class DataTests : GameTest
 				Environment.SetEnvironmentVariable(v, null);
 			QualityManager.hasInit = false;
 		}
+	}
+
+	[Fact]
+	public void CommaDecimalLocaleReadsTheDotTablesAndKeepsItsSavesAndTheOldOnes()
+	{
+		StartGarage();
+		MyGameData.playerChests[0].currentTime = 12.5f;
+		MyPrefsControl.writePlayerItemData();
+		MyPrefsControl.writePlayerChsets();
+		Func<List<string>> saved = () =>
+		{
+			PlayerItemManager items = MyGameData.playerItemManager;
+			List<string> all = new List<string>(items.playerCarBodyInfoList[0].dataInString);
+			foreach (List<PlayerItemData> list in new[] { items.playerBodyInfoList, items.playerWheelInfoList, items.playerWeaponInfoList })
+				all.AddRange(list.ConvertAll(item => item.makeToString()));
+			foreach (Chest chest in MyGameData.playerChests) all.Add(chest.makeString());
+			foreach (Transform part in AssembleCenter.car.transform)   // mounts read from the body's data
+				if (part.childCount > 0)
+					all.Add(string.Format(CultureInfo.InvariantCulture, "{0} {1} {2}", part.GetChild(0).localPosition.x, part.GetChild(0).localPosition.y, part.GetChild(0).localPosition.z));
+			return all;
+		};
+		List<string> before = saved();
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo comma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+		comma.NumberFormat.NumberDecimalSeparator = ",";
+		comma.NumberFormat.NumberGroupSeparator = ".";
+		try
+		{
+			CultureInfo.CurrentCulture = comma;
+			for (int start = 0; start < 2; start++)   // saves from before, then its own saves
+			{
+				Restart();
+				StartGarage();
+				Assert.Equal(before, saved());
+				MyPrefsControl.writePlayerItemData();
+				MyPrefsControl.writePlayerChsets();
+			}
+			Assert.Equal(12.5f, MyGameData.playerChests[0].currentTime);
+			string[] hole = Resources.Load<TextAsset>("data/body/tanKe").text.Split('\r')[3].Trim().Split('@');
+			Vector3 pos, angles;
+			int group;
+			BluePrintControl.createHole(0, out pos, out angles, out group, 0);
+			Assert.Equal(float.Parse(hole[2], CultureInfo.InvariantCulture), pos.y);
+			string[] row = MyGameData.totalWeaponItemData[1];
+			PlayerItemData spear = new PlayerItemData(7, 12, 1);
+			Assert.Equal(float.Parse(row[5], CultureInfo.InvariantCulture), spear.attack);
+			Assert.Equal(float.Parse(row[8], CultureInfo.InvariantCulture), spear.levelUp_atk);
+		}
+		finally { CultureInfo.CurrentCulture = culture; }
+		NoScriptErrors();
 	}
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 
@@ -500,8 +501,8 @@ public class AssembleCenter: MonoBehaviour
 					}
 					string holeString=currentCarBodyInfo.getHolesStringData()[key][itemType];
 					string[] temp=holeString.Split(',');	
-					holoStructionPos=new Vector3(float.Parse(temp[8]),float.Parse(temp[9]),float.Parse(temp[10]));
-					holoStructionRotation=new Vector3(float.Parse(temp[11]),float.Parse(temp[12]),float.Parse(temp[13]));
+					holoStructionPos=new Vector3(float.Parse(temp[8],CultureInfo.InvariantCulture),float.Parse(temp[9],CultureInfo.InvariantCulture),float.Parse(temp[10],CultureInfo.InvariantCulture));
+					holoStructionRotation=new Vector3(float.Parse(temp[11],CultureInfo.InvariantCulture),float.Parse(temp[12],CultureInfo.InvariantCulture),float.Parse(temp[13],CultureInfo.InvariantCulture));
 										
 				}
 				structInsGob.transform.localPosition=holoStructionPos;			
@@ -720,8 +721,8 @@ public class AssembleCenter: MonoBehaviour
 					int key=bluePrint.getCarBodyInfo().getHoloKey(i);
 					string holeString=bluePrint.getCarBodyInfo().getHolesStringData()[key][holeTypeId];
 					string[] temp=holeString.Split(',');	
-					holoStructionPos=new Vector3(float.Parse(temp[8]),float.Parse(temp[9]),float.Parse(temp[10]));
-					holoStructionRotation=new Vector3(float.Parse(temp[11]),float.Parse(temp[12]),float.Parse(temp[13]));
+					holoStructionPos=new Vector3(float.Parse(temp[8],CultureInfo.InvariantCulture),float.Parse(temp[9],CultureInfo.InvariantCulture),float.Parse(temp[10],CultureInfo.InvariantCulture));
+					holoStructionRotation=new Vector3(float.Parse(temp[11],CultureInfo.InvariantCulture),float.Parse(temp[12],CultureInfo.InvariantCulture),float.Parse(temp[13],CultureInfo.InvariantCulture));
 				}
 				insGob.transform.localPosition=holoStructionPos;			
 				insGob.transform.localEulerAngles=holoStructionRotation;

@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 
 // 玩家拥有的槽内物品数据类
@@ -54,13 +55,13 @@ public class PlayerItemData
                 data = MyGameData.totalBodyItemData;
                 int line = typeId * nItemNum + stage;
                 int bh = int.Parse(data[line][7]);
-                float v = float.Parse(data[line][8]);
+                float v = float.Parse(data[line][8], CultureInfo.InvariantCulture);
                 name = data[line][1];													// 获取物品名称
                 star = stage % 5;														// 获取当前星级
                 level = 0;																// 设置当前等级
                 power = int.Parse(data[line][UnityEngine.Random.Range(3, 5)]);			// 获取物品重量
                 itemHP = (float)(bh + bh * UnityEngine.Random.Range(-v, v));						// 获取物品生命值
-                levelUp_hp = float.Parse(data[line][6]);								// 获取随着物品等级升级生命值的增长率
+                levelUp_hp = float.Parse(data[line][6], CultureInfo.InvariantCulture);								// 获取随着物品等级升级生命值的增长率
                 attack = 0;                                                             // 获取物品攻击力
                 levelUp_atk = 1f;
                 break;
@@ -75,14 +76,14 @@ public class PlayerItemData
                     line2 = 30 + stage;
                 }
 
-                float wh = float.Parse(data[line2][3]);
-                float u = float.Parse(data[line2][4]);
+                float wh = float.Parse(data[line2][3], CultureInfo.InvariantCulture);
+                float u = float.Parse(data[line2][4], CultureInfo.InvariantCulture);
                 name = data[line2][1];												// 获取物品名称
                 star = stage % 5;														// 获取当前星级
                 level = 0;																// 设置当前等级
                 power = 0;																// 获取物品重量
                 itemHP = (float)(wh + wh * UnityEngine.Random.Range(-u, u));					// 获取物品生命值
-                levelUp_hp = float.Parse(data[line2][5]);								// 获取随着物品等级升级生命值的增长率
+                levelUp_hp = float.Parse(data[line2][5], CultureInfo.InvariantCulture);								// 获取随着物品等级升级生命值的增长率
                 attack = 0;																// 获取物品攻击力
                 levelUp_atk = 1f;
                 break;
@@ -90,14 +91,14 @@ public class PlayerItemData
             case 2:
                 data = MyGameData.totalFittingItemData;
                 int line3 = (typeId - 7) * nItemNum + stage;
-                float ftn = float.Parse(data[line3][6]);
-                float un = float.Parse(data[line3][7]);
+                float ftn = float.Parse(data[line3][6], CultureInfo.InvariantCulture);
+                float un = float.Parse(data[line3][7], CultureInfo.InvariantCulture);
                 name = data[line3][1];													// 获取物品名称
                 star = stage % 5;														// 获取当前星级
                 level = 0;																// 设置当前等级
                 power = UnityEngine.Random.Range(int.Parse(data[line3][3]), int.Parse(data[line3][4])); // 获取物品重量
                 itemHP = (float)(ftn + ftn * UnityEngine.Random.Range(-un, un));						// 获取物品生命值
-                levelUp_hp = float.Parse(data[line3][5]);									// 获取随着物品等级升级生命值的增长率
+                levelUp_hp = float.Parse(data[line3][5], CultureInfo.InvariantCulture);									// 获取随着物品等级升级生命值的增长率
                 attack = 0;																// 获取物品攻击力
                 levelUp_atk = 1f;
                 break;
@@ -111,8 +112,8 @@ public class PlayerItemData
                 Debug.Log("data[line][3]" + data[line4][3]);
                 Debug.Log("data[line][4]" + data[line4][4]);
                 power = UnityEngine.Random.Range(int.Parse(data[line4][3]), int.Parse(data[line4][4]));	// 获取物品重量
-                attack = float.Parse(data[line4][5]);									// 获取物品攻击力
-                levelUp_atk = float.Parse(data[line4][8]);								// 获取随着物品等级升级攻击力的增长率
+                attack = float.Parse(data[line4][5], CultureInfo.InvariantCulture);									// 获取物品攻击力
+                levelUp_atk = float.Parse(data[line4][8], CultureInfo.InvariantCulture);								// 获取随着物品等级升级攻击力的增长率
                 itemHP = 0;																// 获取物品生命值
                 levelUp_hp = 1;
                 break;
@@ -200,7 +201,7 @@ public class PlayerItemData
         bool isLocked = bool.Parse(tempStrList[16]);
         PlayerItemData tempItem = new PlayerItemData(data[0], tempStrList[1], data[2], data[3], data[4],
                                                      data[5], data[6], data[7], data[8], data[9], data[10],
-                                                     float.Parse(tempStrList[11]), data[12], float.Parse(tempStrList[13]), float.Parse(tempStrList[14]), float.Parse(tempStrList[15]), isLocked);
+                                                     float.Parse(tempStrList[11], CultureInfo.InvariantCulture), data[12], float.Parse(tempStrList[13], CultureInfo.InvariantCulture), float.Parse(tempStrList[14], CultureInfo.InvariantCulture), float.Parse(tempStrList[15], CultureInfo.InvariantCulture), isLocked);
 
         tempItem.stringData = pref;
         return tempItem;
@@ -222,8 +223,8 @@ public class PlayerItemData
         {
             pref = item_id + "," + name + "," + typeId + "," + type + "," + star
                                       + "," + stage + "," + level + "," + needExp + "," + currentExp
-                                      + "," + totalExp + "," + affordExp + "," + itemHP
-                                      + "," + power + "," + attack + "," + levelUp_hp + "," + levelUp_atk
+                                      + "," + totalExp + "," + affordExp + "," + itemHP.ToString(CultureInfo.InvariantCulture)
+                                      + "," + power + "," + attack.ToString(CultureInfo.InvariantCulture) + "," + levelUp_hp.ToString(CultureInfo.InvariantCulture) + "," + levelUp_atk.ToString(CultureInfo.InvariantCulture)
                                       + "," + isLocked;
         }
             

@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 
 public partial class BluePrintControl{
@@ -8,7 +9,7 @@ public partial class BluePrintControl{
 		init();
 		string[] hole=totalHolesStringData[bodyType][3+bodyHolePosId];
 		holeType=int.Parse(hole[0]);
-		holePos=new Vector3(float.Parse(hole[1]),float.Parse(hole[2]),float.Parse(hole[3]));
-		holeAngles=new Vector3(float.Parse(hole[4]),float.Parse(hole[5]),float.Parse(hole[6]));
+		holePos=new Vector3(float.Parse(hole[1],CultureInfo.InvariantCulture),float.Parse(hole[2],CultureInfo.InvariantCulture),float.Parse(hole[3],CultureInfo.InvariantCulture));
+		holeAngles=new Vector3(float.Parse(hole[4],CultureInfo.InvariantCulture),float.Parse(hole[5],CultureInfo.InvariantCulture),float.Parse(hole[6],CultureInfo.InvariantCulture));
 	}
 }

@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 
 public class Chest
@@ -56,7 +57,7 @@ public class Chest
         }
 
         int key = int.Parse(temp[0]);
-        float time0 = float.Parse(temp[1]);
+        float time0 = float.Parse(temp[1], CultureInfo.InvariantCulture);
 
         BoxState boxState0 = (BoxState)int.Parse(temp[2]);
 
@@ -66,7 +67,7 @@ public class Chest
     {
         string str =
         string.Empty + key + "," +
-        currentTime + "," +
+        currentTime.ToString(CultureInfo.InvariantCulture) + "," +
         (int)boxState;
         return str;
     }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 
 
@@ -68,8 +69,8 @@ public class CarBodyInfo
         dataInString[0] = "" + body_item_id + "," + body_type_id + "," + name0 + "," + holoNum + "," + holoNum1 + "," + holoNum2 + "," + holoNum3;
         for (int i = 0; i < holoNum; i++)
         {
-            dataInString[1] += pos0[i].x + "," + pos0[i].y + "," + pos0[i].z;
-            dataInString[2] += localRotation0[i].x + "," + localRotation0[i].y + "," + localRotation0[i].z;
+            dataInString[1] += pos0[i].x.ToString(CultureInfo.InvariantCulture) + "," + pos0[i].y.ToString(CultureInfo.InvariantCulture) + "," + pos0[i].z.ToString(CultureInfo.InvariantCulture);
+            dataInString[2] += localRotation0[i].x.ToString(CultureInfo.InvariantCulture) + "," + localRotation0[i].y.ToString(CultureInfo.InvariantCulture) + "," + localRotation0[i].z.ToString(CultureInfo.InvariantCulture);
             dataInString[3] += key0[i];
             if (i != holoNum - 1)
             {
@@ -97,8 +98,8 @@ public class CarBodyInfo
         int[] k0 = new int[hN0];
         for (int i = 0; i < hN0; i++)
         {
-            v0[i] = new Vector3(float.Parse(smoves[3*i+0]), float.Parse(smoves[3*i+1]), float.Parse(smoves[3*i+2]));
-            q0[i] = new Vector3(float.Parse(srots[3 * i + 0]), float.Parse(srots[3 * i + 1]), float.Parse(srots[3 * i +2]));
+            v0[i] = new Vector3(float.Parse(smoves[3*i+0], CultureInfo.InvariantCulture), float.Parse(smoves[3*i+1], CultureInfo.InvariantCulture), float.Parse(smoves[3*i+2], CultureInfo.InvariantCulture));
+            q0[i] = new Vector3(float.Parse(srots[3 * i + 0], CultureInfo.InvariantCulture), float.Parse(srots[3 * i + 1], CultureInfo.InvariantCulture), float.Parse(srots[3 * i +2], CultureInfo.InvariantCulture));
             k0[i] = int.Parse((sKeys[i]));
         }
         CarBodyInfo tankInfo = new CarBodyInfo(body_item_id,body_type_id,name, hN0, hN1, hN2, hN3, v0, q0, k0);

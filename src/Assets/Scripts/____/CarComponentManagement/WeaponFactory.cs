@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 public class WeaponFactory
 {
@@ -22,8 +23,8 @@ public class WeaponFactory
         switch (name)
         {
             case "cheShen_tanKe_1":
-                break;
                 com = new CarComponent();
+                break;
             case "lunTai_xiaoLunTai_1":
                 com = new XiaoLunTai(ref gob);
                 addMeshCollider(ref gob, false, layer0);
@@ -173,7 +174,7 @@ public class WeaponFactory
         {
             ggg = typeId - 12;
             itemID = ggg * 15 + stage;
-            atk = float.Parse(MyGameData.totalWeaponItemData[itemID][5]);
+            atk = float.Parse(MyGameData.totalWeaponItemData[itemID][5], CultureInfo.InvariantCulture);
         }
         CarComponent com = WeaponFactory.produceWeaponKind(car,-1, typeId, type, name, ref gob,atk, 9);
         com.setWeaponLayer(9);
