@@ -96,7 +96,7 @@ public class PlayerItemData
                 name = data[line3][1];													// 获取物品名称
                 star = stage % 5;														// 获取当前星级
                 level = 0;																// 设置当前等级
-                power = UnityEngine.Random.Range(int.Parse(data[line3][3]), int.Parse(data[line3][4])); // 获取物品重量
+                power = UnityEngine.Random.Range(int.Parse(data[line3][3]), int.Parse(data[line3][4]) + 1); // 获取物品重量
                 itemHP = (float)(ftn + ftn * UnityEngine.Random.Range(-un, un));						// 获取物品生命值
                 levelUp_hp = float.Parse(data[line3][5], CultureInfo.InvariantCulture);									// 获取随着物品等级升级生命值的增长率
                 attack = 0;																// 获取物品攻击力
@@ -111,7 +111,7 @@ public class PlayerItemData
                 level = 0;																// 设置当前等级
                 Debug.Log("data[line][3]" + data[line4][3]);
                 Debug.Log("data[line][4]" + data[line4][4]);
-                power = UnityEngine.Random.Range(int.Parse(data[line4][3]), int.Parse(data[line4][4]));	// 获取物品重量
+                power = UnityEngine.Random.Range(int.Parse(data[line4][3]), int.Parse(data[line4][4]) + 1);	// 获取物品重量
                 attack = float.Parse(data[line4][5], CultureInfo.InvariantCulture);									// 获取物品攻击力
                 levelUp_atk = float.Parse(data[line4][8], CultureInfo.InvariantCulture);								// 获取随着物品等级升级攻击力的增长率
                 itemHP = 0;																// 获取物品生命值

@@ -15,7 +15,7 @@ public class CarComponentInfo
         id = new int[holoNum];
         for (int i=0;i<holoNum;i++)
         {
-            id[i] = id0[0];
+            id[i] = id0[i];
         }
     }
 }
