@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Globalization;
 using UnityEngine;
 
 public class BattleControlCenter : MonoBehaviour
@@ -301,8 +302,8 @@ public class BattleControlCenter : MonoBehaviour
         {
             levelData[i] = lineArray[i].Split(',');
         }
-        Vector3 player_pos = new Vector3(float.Parse(levelData[1][1]), float.Parse(levelData[1][2]), float.Parse(levelData[1][3]));
-        Vector3 player_eluer = new Vector3(float.Parse(levelData[1][4]), float.Parse(levelData[1][5]), float.Parse(levelData[1][6]));
+        Vector3 player_pos = new Vector3(float.Parse(levelData[1][1], CultureInfo.InvariantCulture), float.Parse(levelData[1][2], CultureInfo.InvariantCulture), float.Parse(levelData[1][3], CultureInfo.InvariantCulture));
+        Vector3 player_eluer = new Vector3(float.Parse(levelData[1][4], CultureInfo.InvariantCulture), float.Parse(levelData[1][5], CultureInfo.InvariantCulture), float.Parse(levelData[1][6], CultureInfo.InvariantCulture));
 
         player = AssembleCenter.player;
         allCars.Add(player);
@@ -348,7 +349,7 @@ public class BattleControlCenter : MonoBehaviour
                 nameOfAICars[j] = levelData[index][2 + j * 7];
                 Debug.Log("nameOfAICars[j]: " + nameOfAICars[j]);
                 Debug.Log("boss_stage: " + boss_stage);
-                AiBluePrint blueprint = new AiBluePrint(boss_stage, float.Parse(MyGameData.totalLevelData[MyGameData.currentChallengeLevel][3]), float.Parse(MyGameData.totalLevelData[MyGameData.currentChallengeLevel][2]), "data/boss/" + nameOfAICars[j]);
+                AiBluePrint blueprint = new AiBluePrint(boss_stage, float.Parse(MyGameData.totalLevelData[MyGameData.currentChallengeLevel][3], CultureInfo.InvariantCulture), float.Parse(MyGameData.totalLevelData[MyGameData.currentChallengeLevel][2], CultureInfo.InvariantCulture), "data/boss/" + nameOfAICars[j]);
                 totalAiCar[i][j] = new AiCar(blueprint, new Vector3(0f,  -20 - j*10, 0f), new Vector3(0f, 0f, 0f), "AI_CARS_" + j, true);
 
                 totalAiCar[i][j].car.SetActiveRecursively(false);
@@ -387,12 +388,12 @@ public class BattleControlCenter : MonoBehaviour
         for (int i = 0; i < num; i++)
         {
             nameOfAICars[i] = levelData[index][2 + i * 7];
-            float tempPosY = float.Parse(levelData[index][4 + i * 7]);
+            float tempPosY = float.Parse(levelData[index][4 + i * 7], CultureInfo.InvariantCulture);
             if (MyGameData.currentChallengeLevel >= 40)
                 tempPosY = 0.5f;
-            posOfAICars[i] = new Vector3(float.Parse(levelData[index][3 + i * 7]), tempPosY, float.Parse(levelData[index][5 + i * 7]));
-            rotationOfAICars[i] = new Vector3(float.Parse(levelData[index][6 + i * 7]), float.Parse(levelData[index][7 + i * 7]),
-                float.Parse(levelData[index][8 + i * 7]));
+            posOfAICars[i] = new Vector3(float.Parse(levelData[index][3 + i * 7], CultureInfo.InvariantCulture), tempPosY, float.Parse(levelData[index][5 + i * 7], CultureInfo.InvariantCulture));
+            rotationOfAICars[i] = new Vector3(float.Parse(levelData[index][6 + i * 7], CultureInfo.InvariantCulture), float.Parse(levelData[index][7 + i * 7], CultureInfo.InvariantCulture),
+                float.Parse(levelData[index][8 + i * 7], CultureInfo.InvariantCulture));
         }
 
         ai_cars = new ArrayList();
@@ -407,8 +408,8 @@ public class BattleControlCenter : MonoBehaviour
             ai_gameObjects.Add(ai_car.car);
             allCars.Add(ai_car.car);
             CarFightData cfd2 = (CarFightData)ai_car.car.AddComponent("CarFightData");
-            cfd2.setTotalHp(float.Parse(MyGameData.totalLevelData[level][2]));
-            cfd2.setHp(float.Parse(MyGameData.totalLevelData[level][2]));
+            cfd2.setTotalHp(float.Parse(MyGameData.totalLevelData[level][2], CultureInfo.InvariantCulture));
+            cfd2.setHp(float.Parse(MyGameData.totalLevelData[level][2], CultureInfo.InvariantCulture));
             cfd2.setLayer(9);
 
             setCarLayer(ref ai_car.car, LayerMask.NameToLayer("enemy"));
