@@ -336,6 +336,22 @@ public class DialogTests : GameTest
 		Click(dialog.buttonBonus[0].gameObject);
 		Host.RunFor(0.5f);
 		Assert.Equal(coins + DialogDailyBonus.dailyReward[0], DoodlePref.Instance.GetUserCoins());
+
+		// a dialog whose seven day buttons are already set in the inspector: it keeps them and shows the days
+		GameObject go = new GameObject("dialogDailyBonus");
+		go.SetActive(false);
+		dialog = go.AddComponent<DialogDailyBonus>();
+		Transform[] days = new Transform[7];
+		for (int i = 0; i < 7; i++)
+		{
+			days[i] = ((GameObject)UnityEngine.Object.Instantiate(Resources.Load("DoodleHelper/bonusItemPrefab"))).transform;
+			days[i].parent = go.transform;
+		}
+		dialog.buttonBonus = days;
+		Singleton<UIManagerBase>.Instance.ShowWindow(dialog);
+		Assert.Same(days[6], dialog.buttonBonus[6]);
+		Assert.Equal("" + DialogDailyBonus.dailyReward[6], days[6].Find("count").GetComponent<UILabel>().text);
+		Assert.False(days[0].Find("light").gameObject.activeSelf);   // today's bonus is taken: no day lit
 		NoScriptErrors();
 	}
 

@@ -171,6 +171,13 @@ public class MainScreenTests : GameTest
 		Assert.True(ui.item_atk.gameObject.activeSelf);
 		Assert.False(ui.item_hp.gameObject.activeSelf);
 
+		// the icons rebuilt (as the assembly guide does) while one is chosen: the highlight is not lost with them
+		ui.reConstructItemUI();
+		spareIcon = ui.itemList[3][spare.item_id];
+		Click(spareIcon);
+		Assert.Same(spareIcon, ui.itemLight.parent);
+		Assert.True(ui.itemLight.gameObject.activeSelf);
+
 		Click(ui.itemLock.transform);
 		Assert.True(spare.isLocked);
 		Assert.Equal("UI_zhuangBeiXuanZe_suo_3", ui.itemLock.spriteName);
@@ -420,6 +427,18 @@ public class MainScreenTests : GameTest
 		Assert.Equal(11, NewPlayerGuide.currentStep);
 		Assert.Equal(2, PlayerPrefs.GetInt("guidePoint"));
 		Host.RunFor(0.5f);
+
+		// steps 11 to 13 (11 as the hub shows it back from the shelf) lead to the first level; the last tap ends the guide
+		// and leaves no step shown
+		guide.showStep11(null);
+		Assert.True(guide.step11.gameObject.activeSelf);
+		Click(guide.step11);
+		Click(guide.step12);
+		Assert.True(guide.step13.gameObject.activeSelf);
+		Click(guide.step13);
+		Assert.Equal(14, NewPlayerGuide.currentStep);
+		for (int i = 1; i <= 14; i++) Assert.False(guide.transform.Find("step" + i).gameObject.activeSelf);
+		Assert.Equal("scene_loading", Host.RequestedLevel);
 		NoScriptErrors();
 	}
 
@@ -460,6 +479,35 @@ public class MainScreenTests : GameTest
 		Assert.Equal(5, PlayerPrefs.GetInt("currentAssStep"));
 		Assert.True(AssembleCenter.movingItem == null);
 		Assert.Equal(blueprint, AssembleCenter.currentBluePrint.makeString());
+		NoScriptErrors();
+	}
+
+	// The legacy kind tabs ui_1..ui_4 (UI_chooseItemtype) beside a plain sprite: waking keeps the chosen kind, a click moves it.
+	[Fact]
+	public void KindTabsWakeOnTheChosenKindAndAClickMovesIt()
+	{
+		UI_data.chooseItemType = Values.ItemType.cheshen;   // ui_2
+		GameObject bar = new GameObject("typeChoose");
+		bar.SetActive(false);
+		UISprite[] tabs = new UISprite[4];
+		for (int i = 0; i < 4; i++)
+		{
+			GameObject tab = new GameObject("ui_" + (i + 1));
+			tab.transform.parent = bar.transform;
+			tabs[i] = tab.AddComponent<UISprite>();
+			tab.AddComponent<UI_chooseItemtype>();
+		}
+		new GameObject("bg").transform.parent = bar.transform;
+		bar.SetActive(true);
+		Assert.Equal(Values.ItemType.cheshen, UI_data.chooseItemType);
+		Assert.Equal("UI_zhuangBeiXuanZe_1", tabs[1].spriteName);
+		Assert.Equal("UI_zhuangBeiXuanZe_2", tabs[3].spriteName);
+
+		Click(tabs[2].transform);
+		Assert.Equal(Values.ItemType.peijian, UI_data.chooseItemType);
+		Assert.Equal("UI_zhuangBeiXuanZe_1", tabs[2].spriteName);
+		Assert.Equal("UI_zhuangBeiXuanZe_2", tabs[1].spriteName);
+		Assert.Equal(-48f, tabs[1].transform.localPosition.y);
 		NoScriptErrors();
 	}
 }

@@ -17,7 +17,7 @@ public class DialogDailyBonus : Dialog, OnButtonClickListener
 	
 	public Transform[] buttonBonus;
 	
-	private GameObject[] lightArray;
+	private GameObject[] lightArray = new GameObject[BONUS_ITEM_COUNT];
 	
 	/////////////////////////////////////////////
 	

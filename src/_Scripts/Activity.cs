@@ -191,7 +191,7 @@ public class MyDailyBonusManager : Dialog, OnButtonClickListener
 			ChangeButtonSpriteName(buttonBonus[bonusIndex%BONUS_ITEM_COUNT].gameObject, bgYesterday);
 			checkedIcon[bonusIndex%BONUS_ITEM_COUNT].gameObject.SetActiveRecursively(true);
 			
-			if(bonusGotIndex < BONUS_ITEM_COUNT) { // 首次7日签到中
+			if(bonusGotIndex < BONUS_ITEM_COUNT - 1) { // 首次7日签到中
 				int rewardGold = dailyRewardGold[bonusIndex];
 				int rewardDiamond = dailyRewardDiamond[bonusIndex];
 				

@@ -25,7 +25,10 @@ public class UI_chooseItemtype : MonoBehaviour {
         findBrothers();
         UIEventListener.Get(gameObject).onClick = clickHandle;
 
-        check();
+        if (thisIconType == UI_data.chooseItemType)
+            lightUp();
+        else
+            lightDown();
 
     }
 
@@ -39,7 +42,7 @@ public class UI_chooseItemtype : MonoBehaviour {
         for (int i = 0; i < parent.transform.childCount; i++)
         {
             UI_chooseItemtype chooseItem = (UI_chooseItemtype)parent.transform.GetChild(i).GetComponent("UI_chooseItemtype");
-            if (chooseItem != this)
+            if (chooseItem != null && chooseItem != this)
             {
                 Debug.Log("ui_chooseItemtype: " + chooseItem);
                 otherButtons.Add(chooseItem);

@@ -319,7 +319,7 @@ public class NewPlayerGuide : MonoBehaviour {
 		currentStep = 14; 
 		lastTimePoint = 3;
 		newGuideCoverAll.gameObject.SetActiveRecursively(false);
-		step10.gameObject.SetActiveRecursively(false);
+		step13.gameObject.SetActiveRecursively(false);
 		isOnGuide = false;
 		
 		Platform.Flurry_NewPlayerGuide(14);

@@ -925,6 +925,9 @@ public class UI_main : MonoBehaviour
     }
     public void reConstructItemUI()
     {
+        // the highlight hangs under the chosen icon: keep it out of the icons destroyed below
+        itemLight.parent = UI_zhuangBeiXuanZeLan;
+        itemLight.gameObject.active = false;
         for (int k = 0; k < 4; k++)
         {
             int count = itemGrid[k].transform.childCount;
@@ -1020,6 +1023,11 @@ public class UI_main : MonoBehaviour
     {
         Transform tr = itemList[type][item_id];
         ui_list[item_id] = null;
+        if (itemLight.parent == tr)
+        {
+            itemLight.parent = UI_zhuangBeiXuanZeLan;
+            itemLight.gameObject.active = false;
+        }
         GameObject.Destroy(tr.gameObject);
         grid.repositionNow = true;
     }
