@@ -133,8 +133,8 @@ public class UI_boxUnlock : BaseDialog
 			 open_3.gameObject.active=false;
 		}
 		
-		    this.exit.gameObject.AddComponent<UI_ButtonPress>();		    
-			this.openSprite.gameObject.AddComponent<UI_ButtonPress>();
+		    if(this.exit.gameObject.GetComponent<UI_ButtonPress>()==null)this.exit.gameObject.AddComponent<UI_ButtonPress>();		    
+			if(this.openSprite.gameObject.GetComponent<UI_ButtonPress>()==null)this.openSprite.gameObject.AddComponent<UI_ButtonPress>();
 			UIEventListener.Get(this.openSprite.gameObject).onClick=openClicked;
             UIEventListener.Get(diban.gameObject).onClick=exitDialog;
             UIEventListener.Get(exit.gameObject).onClick=exitDialog;

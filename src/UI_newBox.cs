@@ -431,6 +431,7 @@ public class UI_newBox : MonoBehaviour {
 		{
 			PlayerItemData item_data = totalRewardDataList[i];
 			DialogItemShow itemShow = (DialogItemShow)Instantiate(dialogItemShowINstance);
+			dialogItemShowList.Add(itemShow);
 			itemShow.transform.parent=totalItemUI;
 			itemShow.transform.localScale=Vector3.zero;
 			itemShow.transform.localPosition=new Vector3(-285+188*(i%4),75-164*(i/4),0);
@@ -458,7 +459,7 @@ public class UI_newBox : MonoBehaviour {
 		
 		if(currentChest.diamond!=0)
 		{
-			int diaMonNum = totalNum+1;
+			int diaMonNum = currentChest.gold!=0 ? totalNum+1 : totalNum;
 			dialogDiamondShow.setGoldDialogByDiamond(currentChest.diamond);
 			DialogGoldShow temtgolg = dialogDiamondShow;
 			temtgolg.transform.parent=totalItemUI;
@@ -488,6 +489,8 @@ public class UI_newBox : MonoBehaviour {
 		rewardUICouldBeClosed=false;
 		
 		totalRewardDataList.Clear();
+		foreach(DialogItemShow itemShow in dialogItemShowList)Destroy(itemShow.gameObject);
+		dialogItemShowList.Clear();
 		totalItemUI.gameObject.SetActiveRecursively(false);
 		totalItemUI.active=true;
 		itemDiban.gameObject.SetActiveRecursively(false);

@@ -142,6 +142,7 @@ public class JieSuan : MonoBehaviour {
 					if (Random.Range(0,10)<5) {
 						AndroidJavaClass jc = new AndroidJavaClass("org.roid.sharp.ILBridge"); 
 						jc.CallStatic("mediaLoadInter");  
+						jc.Dispose();
 					}
 					
 				}
@@ -267,6 +268,7 @@ public class JieSuan : MonoBehaviour {
 					if (Random.Range(0,10)<5) {
 						AndroidJavaClass jc = new AndroidJavaClass("org.roid.sharp.ILBridge"); 
 						jc.CallStatic("mediaLoadInter");  
+						jc.Dispose();
 					}
 				}
 			    

@@ -165,7 +165,7 @@ public class UI_Loading : MonoBehaviour
 
         barCurrentLen = (displayProgress / 100.0f) * barTotalLen;
 		
-		jindutiao.fillAmount = time/totalTime;
+		jindutiao.fillAmount = barCurrentLen/barTotalLen;
 
     }
 }

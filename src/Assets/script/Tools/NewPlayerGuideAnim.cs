@@ -39,7 +39,7 @@ public class NewPlayerGuideAnim : MonoBehaviour {
 			if(time<flagTime) {
 				float per = 2 - time/flagTime;
 				uiSprite.SetDimensions(Mathf.FloorToInt(originScaleX*per), Mathf.FloorToInt(originScaleY*per));
-				time+=Time.fixedDeltaTime;
+				time+=Time.deltaTime;
 			}else {
 				uiSprite.SetDimensions(originScaleX, originScaleY);
 			}
@@ -54,6 +54,7 @@ public class NewPlayerGuideAnim : MonoBehaviour {
 		Debug.Log("bigScaleX: "+bigScaleX);
 		Debug.Log("bigScaleY: "+bigScaleY);
 		uiSprite.SetDimensions(bigScaleX, bigScaleY);
+		time = 0;
 		isPlaying = true;
 	}
 }

@@ -62,6 +62,7 @@ public class DialogPause : BaseDialog {
         if (Random.Range(0, 10) < 5) {
             AndroidJavaClass jc = new AndroidJavaClass("org.roid.sharp.ILBridge");
             jc.CallStatic("mediaLoadInter");
+            jc.Dispose();
         }
 
     }

@@ -1840,8 +1840,8 @@ public class UI_main : MonoBehaviour
 		stage_tr[1].localPosition = stagePo_1;
         stage_tr[2].localPosition = stagePo_2;
 		stage_small_tr[0].localPosition = stageSmallPo_0;
-		stage_small_tr[0].localPosition = stageSmallPo_1;
-        stage_small_tr[0].localPosition = stageSmallPo_2;
+		stage_small_tr[1].localPosition = stageSmallPo_1;
+        stage_small_tr[2].localPosition = stageSmallPo_2;
         stage_tr[0].GetComponent<Collider>().enabled = true;
         stage_tr[1].GetComponent<Collider>().enabled = true;
         stage_tr[2].GetComponent<Collider>().enabled = true;
@@ -2050,7 +2050,7 @@ public class UI_main : MonoBehaviour
             }
             if (movingStageTime < movingStageTotalTime)
             {
-                movingStageTime += Time.fixedDeltaTime;
+                movingStageTime += Time.deltaTime;
                 stage_uiPanel.baseClipRegion = new Vector4(0 + 240 * (1.0f - movingStageTime / movingStageTotalTime), 0, 480 * (movingStageTime / movingStageTotalTime) * NuiCamera.ratio, 480);
 
             }

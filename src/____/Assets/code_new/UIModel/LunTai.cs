@@ -20,9 +20,9 @@ public class LunTai : MonoBehaviour
 
 	private void Update()
 	{
-		luntan1.transform.Rotate(Vector3.right * Time.fixedDeltaTime * 100f);
-		luntan2.transform.Rotate(Vector3.right * Time.fixedDeltaTime * 100f);
-		luntan3.transform.Rotate(Vector3.right * Time.fixedDeltaTime * 100f);
-		luntan4.transform.Rotate(Vector3.left * Time.fixedDeltaTime * 100f);
+		luntan1.transform.Rotate(Vector3.right * Time.deltaTime * 100f);
+		luntan2.transform.Rotate(Vector3.right * Time.deltaTime * 100f);
+		luntan3.transform.Rotate(Vector3.right * Time.deltaTime * 100f);
+		luntan4.transform.Rotate(Vector3.left * Time.deltaTime * 100f);
 	}
 }

@@ -31,7 +31,7 @@ public class UIAnimations
         if (transform == null)
             return 0;
 
-        var tween = transform.DOScale(new Vector3(0.9f, 0.9f), 0.22f).SetEase(Ease.InBack) as Tweener;
+        var tween = transform.DOScale(new Vector3(0.9f, 0.9f, 0.9f), 0.22f).SetEase(Ease.InBack) as Tweener;
 
         if (uiPanel != null)
         {
