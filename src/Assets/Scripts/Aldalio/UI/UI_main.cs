@@ -925,6 +925,9 @@ public class UI_main : MonoBehaviour
     }
     public void reConstructItemUI()
     {
+        // the highlight hangs under the chosen icon: keep it out of the icons destroyed below
+        itemLight.parent = UI_zhuangBeiXuanZeLan;
+        itemLight.gameObject.active = false;
         for (int k = 0; k < 4; k++)
         {
             int count = itemGrid[k].transform.childCount;
@@ -1020,6 +1023,11 @@ public class UI_main : MonoBehaviour
     {
         Transform tr = itemList[type][item_id];
         ui_list[item_id] = null;
+        if (itemLight.parent == tr)
+        {
+            itemLight.parent = UI_zhuangBeiXuanZeLan;
+            itemLight.gameObject.active = false;
+        }
         GameObject.Destroy(tr.gameObject);
         grid.repositionNow = true;
     }
@@ -1832,8 +1840,8 @@ public class UI_main : MonoBehaviour
 		stage_tr[1].localPosition = stagePo_1;
         stage_tr[2].localPosition = stagePo_2;
 		stage_small_tr[0].localPosition = stageSmallPo_0;
-		stage_small_tr[0].localPosition = stageSmallPo_1;
-        stage_small_tr[0].localPosition = stageSmallPo_2;
+		stage_small_tr[1].localPosition = stageSmallPo_1;
+        stage_small_tr[2].localPosition = stageSmallPo_2;
         stage_tr[0].GetComponent<Collider>().enabled = true;
         stage_tr[1].GetComponent<Collider>().enabled = true;
         stage_tr[2].GetComponent<Collider>().enabled = true;
@@ -2042,7 +2050,7 @@ public class UI_main : MonoBehaviour
             }
             if (movingStageTime < movingStageTotalTime)
             {
-                movingStageTime += Time.fixedDeltaTime;
+                movingStageTime += Time.deltaTime;
                 stage_uiPanel.baseClipRegion = new Vector4(0 + 240 * (1.0f - movingStageTime / movingStageTotalTime), 0, 480 * (movingStageTime / movingStageTotalTime) * NuiCamera.ratio, 480);
 
             }
