@@ -42,6 +42,7 @@ public class BattleTests : GameTest
 		Assert.Equal(new Vector3(-1.59f, 1f, 20f), enemy.transform.position);
 		Assert.Equal(LayerMask.NameToLayer("enemy"), enemy.layer);
 		Assert.NotNull(enemy.GetComponent<AIControler>());
+		foreach (GameObject wheel in AssembleCenter.wheelsSelf) Assert.Single(wheel.GetComponents<WheelControler>());
 		Assert.Equal(410f, Fight(enemy).totalHp);   // level table [2]
 		// a floating HP bar for the enemy (the player's own is the HUD's)
 		GameObject bar = null;
@@ -238,6 +239,142 @@ public class BattleTests : GameTest
 		Assert.Equal(BattleControlCenter.pool, AssembleCenter.body.transform.parent);
 		Assert.Null(Camera.main.transform.parent);
 		NoScriptErrors();
+	}
+
+	// What the physics engine sends: OnCollision{phase} to a's scripts, b's collider touching a at b's position.
+	static void Collide(GameObject a, GameObject b, string phase)
+	{
+		const System.Reflection.BindingFlags any = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic;
+		Collider ca = a.GetComponentInChildren<Collider>(), cb = b.GetComponent<Collider>();
+		object contact = System.Activator.CreateInstance(typeof(ContactPoint), any, null, new object[] { b.transform.position, Vector3.up, ca, cb }, null);
+		ContactPoint[] contacts = { (ContactPoint)contact };
+		object collision = System.Activator.CreateInstance(typeof(Collision), any, null, new object[] { b, cb, contacts, Vector3.zero }, null);
+		foreach (MonoBehaviour mb in a.GetComponents<MonoBehaviour>())
+		{
+			System.Reflection.MethodInfo m = mb.GetType().GetMethod("OnCollision" + phase, any);
+			if (m != null) m.Invoke(mb, new[] { collision });
+		}
+	}
+
+	static object Field(object o, string name, object value = null)
+	{
+		System.Reflection.FieldInfo f = o.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+		if (value != null) f.SetValue(o, value);
+		return f.GetValue(o);
+	}
+
+	static GameObject Solid(string name, GameObject parent = null)
+	{
+		GameObject go = parent == null ? new GameObject(name) : BattleScene.Child(parent, name);
+		go.AddComponent<BoxCollider>();
+		return go;
+	}
+
+	[Fact]
+	public void SawCutsUntilItsOwnContactEnds()
+	{
+		Battle(MyScreen.challenge, 30);
+		Host.RunFor(1f);
+		GameObject player = AssembleCenter.player;
+		CarFightData fight = player.GetComponent<CarFightData>();
+		GameObject saw = Solid("saw");
+		saw.tag = "wuQi_changJu_1";
+		saw.layer = LayerMask.NameToLayer("enemy");
+		saw.AddComponent<weaponControl>().setDamage(50f);
+
+		Collide(player, saw, "Enter");
+		Collide(player, Solid("ground"), "Exit");   // the car hops: the saw still cuts
+		float hp = fight.hp;
+		Host.Step(10);
+		Assert.Equal(hp - 10 * 1f, fight.hp, 0.01);
+
+		Collide(player, saw, "Exit");
+		hp = fight.hp;
+		Host.Step(10);
+		Assert.Equal(hp, fight.hp);
+		NoScriptErrors();
+	}
+
+	[Fact]
+	public void EnemyTurningCleverHeadsNearThePlayerAndItsMissileHasOneDriver()
+	{
+		Battle(MyScreen.challenge, 30);
+		Host.RunFor(1f);
+		AiCar car = new AiCar(new AiBluePrint(0, 100f, 100f, "data/boss/boss_24"), new Vector3(0, 1, 25), new Vector3(0, 180, 0), "AI_CARS_9", false);
+		Host.Step(2);   // its launcher fires at once
+		GameObject missile = GameObject.Find("missile");
+		Assert.NotNull(missile);
+		Assert.Single(missile.GetComponents<bulletControl>());
+
+		AIControler ai = car.car.GetComponent<AIControler>();
+		Field(ai, "aiMethod", AIControler.AiMethod.normal);
+		Field(ai, "aiTotalTime", 100f);   // its normal spell is over
+		Field(ai, "cleverDir", Vector2.zero);
+		int seed = 0;
+		do Random.seed = ++seed; while (Random.Range(0, 10) != 9);
+		Random.seed = seed;   // the next pick is clever
+		ai.onFloor = true;
+		ai.aiCarMove();
+		Assert.Equal(AIControler.AiMethod.clever, Field(ai, "aiMethod"));
+		Assert.True(Mathf.Abs(ai.rigidbody.angularVelocity.y) <= 45 * Time.fixedDeltaTime + 0.001f, "turns " + ai.rigidbody.angularVelocity.y);   // at most 45 degrees off the player
+		NoScriptErrors();
+	}
+
+	[Fact]
+	public void SmallPhoneShieldEffectShowsOnlyWhileTheShieldIsOn()
+	{
+		Battle(MyScreen.challenge, 30);
+		Host.RunFor(1f);
+		MyGameData.isSmallPhone = true;
+		GameObject player = AssembleCenter.player;
+		GameObject fitting = BattleScene.Child(BattleScene.Child(BattleScene.Child(player, "car"), "hole"), "peiJian_qiZhongQi_1");
+		QiZhongQi shield = new QiZhongQi(ref fitting);
+		shield.setCarGameObject(player);
+		GameObject effect = (GameObject)Field(shield, "teXiao");
+		for (int use = 0; use < 2; use++)
+		{
+			Assert.False(effect.activeSelf);
+			UI_battleButton.buttonIsPressed = true;
+			shield.control();
+			Assert.True(effect.activeSelf);
+			Assert.True(player.GetComponent<CarFightData>().isOnHuDun);
+			for (int i = 0; i < 151; i++) shield.control();   // 3 s
+			Assert.False(player.GetComponent<CarFightData>().isOnHuDun);
+		}
+		Assert.False(effect.activeSelf);
+		NoScriptErrors();
+	}
+
+	// The first arena's code (MyGlobal with an object named "enemy"): weapons touching the enemy, the player's loss.
+	[Fact]
+	public void OldArenaEnemyLosesHpOncePerContactSecondAndAPlayerLossIsNoWin()
+	{
+		try
+		{
+			MyGlobal.enemy_hp = 100; MyGlobal.player_hp = 100; MyGlobal.isWin = false; MyGlobal.isLost = false;
+			GameObject enemy = new GameObject("enemy");
+			GameObject body = Solid("body", enemy);
+			new GameObject("global").AddComponent<MyGlobal>();
+			GameObject saw = Solid("saw");
+			saw.AddComponent<weaponControl>().setDamage(10f);
+			Host.Step();
+			for (int i = 0; i < 10; i++) { Collide(saw, body, "Stay"); Collide(saw, Solid("ground"), "Stay"); Host.Step(); }
+			Assert.Equal(90f, MyGlobal.enemy_hp);
+			Host.RunFor(1f);
+			Collide(saw, body, "Stay");
+			Assert.Equal(80f, MyGlobal.enemy_hp);
+
+			MyGlobal.player_hp = 0;
+			Host.Step(3);
+			Assert.False(MyGlobal.isWin);
+			Assert.True(MyGlobal.isLost);
+			Assert.Equal(80f, MyGlobal.enemy_hp);
+			NoScriptErrors();
+		}
+		finally
+		{
+			MyGlobal.enemy_hp = 100; MyGlobal.player_hp = 100; MyGlobal.isWin = false; MyGlobal.isLost = false;
+		}
 	}
 
 	// ---------- 24 Settlement ----------

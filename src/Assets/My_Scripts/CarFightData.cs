@@ -341,7 +341,7 @@ public class CarFightData : MonoBehaviour
 										               
 						foreach (Transform child in teXiao.transform.GetComponentInChildren<Transform> ()) {
 								GameObject teXiao2 = child.gameObject;
-								ParticleSystem ps2 = teXiao.transform.particleSystem;
+								ParticleSystem ps2 = child.particleSystem;
 								teXiao2.transform.position = boomPos;
 								teXiao2.name = gameObject.name + "_deathTeXiao";
 								ps2.loop = false;
@@ -455,7 +455,7 @@ public class CarFightData : MonoBehaviour
 										
 										foreach (Transform child in teXiao.transform.GetComponentInChildren<Transform> ()) {									
 												GameObject teXiao2 = child.gameObject;
-												ParticleSystem ps2 = teXiao.transform.particleSystem;
+												ParticleSystem ps2 = child.particleSystem;
 												teXiao2.transform.position = boomPos;
 												teXiao2.name = gameObject.name + "_deathTeXiao";
 												ps2.loop = false;
@@ -680,10 +680,10 @@ public class CarFightData : MonoBehaviour
 		void OnCollisionExit (Collision collision)
 		{ 
 
-				sawListNowAttack.Clear ();
 				if (collision.collider == null) {
 			return;
         }
+				sawListNowAttack.Remove (collision.collider.GetComponent<weaponControl> ());
 
         if (collision.contacts.Length == 0) {
             return;
@@ -801,7 +801,7 @@ public class CarFightData : MonoBehaviour
 
 			StartCoroutine(DelayToInvoke.DelayToInvokeDo (delegate {
 
-				if((other!=null) &&(BattleIDs.ContainsKey(BattleID)))
+				if(BattleIDs.ContainsKey(BattleID))
 					BattleIDs.Remove(BattleID);
 				
 			}, 0.5f));
@@ -885,7 +885,7 @@ public class CarFightData : MonoBehaviour
 				
 						}
 						hp -= damage;
-						buffs.Add(buff.onDizzy);
+						if (!isOnDizzy) buffs.Add(buff.onDizzy);
 						dizzyTime = dizzyDebuffCD;
 						isOnDizzy = true;
 

@@ -387,6 +387,7 @@ public class CharacterShadowtest_TalvoTor : MonoBehaviour
             if (mShowProjectorTrans != null)
             {
                 mShowProjectorTrans.parent = null;
+                shadowList.Remove(mShowProjectorTrans.gameObject);
                 DestroyImmediate(mShowProjectorTrans.gameObject);
             }
 

@@ -48,7 +48,7 @@ public class MyGlobal : MonoBehaviour {
 		}
 		if (player_hp <=0)
 		{
-			enemy_hp = 0;
+			isLost = true;
 			print ("You lost");
 			return;
 		}

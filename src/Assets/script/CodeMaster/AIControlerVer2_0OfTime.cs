@@ -276,7 +276,7 @@ public class AIControler : MonoBehaviour
 
 
                 aiTotalTime = 0;
-                if (aiMethod == AiMethod.normal)
+                if (aiMethod == AiMethod.clever)
                 {
                     Vector3 dir = (AssembleCenter.player.transform.position - car.transform.position);
                     Vector2 targetDir = new Vector2(dir.x, dir.z);
@@ -335,6 +335,8 @@ public class AIControler : MonoBehaviour
         {
             transform.position = bornPos;
             transform.localEulerAngles = bornEuler;
+            rigidbody.velocity = Vector3.zero;
+            rigidbody.angularVelocity = Vector3.zero;
 
             return;
         }

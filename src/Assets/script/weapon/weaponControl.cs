@@ -55,7 +55,11 @@ public class weaponControl : MonoBehaviour {
 	}
 	void OnCollisionStay(Collision collision)//这个会减血。
 	{
+        if (isTouching || collision.transform.root.name != "enemy")
+            return;
+        isTouching = true;
         MyGlobal.enemy_hp -= damage;
+        StartCoroutine(DelayToInvoke.DelayToInvokeDo(delegate { isTouching = false; }, frequency));
 	}
    
     IEnumerator AutoDestoryGameObject(float waitTime, GameObject gameObject0)

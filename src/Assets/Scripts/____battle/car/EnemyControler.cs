@@ -44,7 +44,7 @@ public class EnemyControler : MonoBehaviour {
         GameObject n = (GameObject)Instantiate(Resources.Load("yingZi"));
         n.name = "shadow";
         n.transform.parent = AssembleCenter.car.transform;
-        n.transform.localRotation = new Quaternion(0, 0, 0, 0);//shadow rot
+        n.transform.localRotation = Quaternion.identity;//shadow rot
         n.transform.localPosition = new Vector3(0, 0, 0);
         Vector3 v3 = enemy.rigidbody.centerOfMass;
         print("o____centerOfMass: "+ v3);

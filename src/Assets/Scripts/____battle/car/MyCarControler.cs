@@ -55,7 +55,6 @@ public class MyCarControler : MonoBehaviour
         Vector3 forwardVec = Vector3.zero;
         foreach (GameObject g in AssembleCenter.wheelsSelf)
         {
-            g.AddComponent("WheelControler");
 
             Vector3 Apos = g.transform.parent.localPosition;
             Vector3 Bpos = g.transform.localPosition;
@@ -204,6 +203,8 @@ public class MyCarControler : MonoBehaviour
         {
             transform.position = bornPos;
             transform.localEulerAngles = bornEuler;
+            rigidbody.velocity = Vector3.zero;
+            rigidbody.angularVelocity = Vector3.zero;
             return;
         }
         Vector3 forwardForce = player.transform.forward;

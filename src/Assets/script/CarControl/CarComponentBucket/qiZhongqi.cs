@@ -37,6 +37,7 @@ public class QiZhongQi : CarComponent
 			teXiao = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("effect/teXiao_huDun_xiaoY"));
 			teXiao.transform.parent = gameObject.transform.parent.parent;
 			teXiao.transform.localPosition = new Vector3(0, 1.5f, 0);
+			teXiao.SetActiveRecursively(false);
 		}
 	}
 	
@@ -60,9 +61,9 @@ public class QiZhongQi : CarComponent
 			startWork = true;
 			time = 0;
 
+			teXiao.SetActiveRecursively(true);
 			if(!MyGameData.isSmallPhone)
 			{
-				teXiao.SetActiveRecursively(true);
 				texiao_ps.loop = true;
 				texiao_ps.Play();
 			}

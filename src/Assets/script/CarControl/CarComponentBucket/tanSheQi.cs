@@ -55,7 +55,7 @@ public class TanSheQi : CarComponent {
 		{
 			gameObject.transform.Rotate(Vector3.left * Time.fixedDeltaTime * 500);
 
-			if (euler < -30.0 * System.Math.PI / 180)
+			if (euler < -System.Math.Sin(30.0 * System.Math.PI / 360))
 			{
 				state = 3;
 			}

@@ -168,8 +168,8 @@ public class DaFeiBiao : CarComponent
 		isLoad = true;
 		feibiao1.active = true;
 		feibiao2.active = true;
-		feibiaoTotal1.transform.localRotation = new Quaternion(0f, 0f, 0f, 0f);
-		feibiaoTotal2.transform.localRotation = new Quaternion(0f, 0f, 0f, 0f);
+		feibiaoTotal1.transform.localRotation = Quaternion.identity;
+		feibiaoTotal2.transform.localRotation = Quaternion.identity;
 		released = false;
 		releaseTime = 0f;
 	}

@@ -102,7 +102,7 @@ public class DianciPao : CarComponent
 		dianCiPaoDan = (GameObject)Object.Instantiate(Resources.Load("effect/teXiao_dianCiPao_paoDan"));
 		dianCiPaoDan.transform.parent = gameObject.transform;
 		dianCiPaoDan.transform.localPosition = new Vector3(0f, 0.9f, 1.2f);
-		dianCiPaoDan.transform.localRotation = new Quaternion(0f, 0f, 0f, 0f);
+		dianCiPaoDan.transform.localRotation = Quaternion.identity;
 		dianCiPaoDan.transform.parent = null;
 		CapsuleCollider capsuleCollider = dianCiPaoDan.AddComponent<CapsuleCollider>();
 		capsuleCollider.tag = "ziDan_dianCiPao_1";

@@ -27,7 +27,7 @@ public class Gatling : CarComponent
 			gatlingFireEffect.active = false;
 			gatlingFireEffect.transform.parent = base.gameObject.transform;
 			gatlingFireEffect.transform.localPosition = new Vector3(0f, 0.65f, 1.6f);
-			gatlingFireEffect.transform.localRotation = new Quaternion(0f, 0f, 0f, 0f);
+			gatlingFireEffect.transform.localRotation = Quaternion.identity;
 		}
 	}
 
