@@ -55,6 +55,7 @@ public class MyCarControler : MonoBehaviour
         Vector3 forwardVec = Vector3.zero;
         foreach (GameObject g in AssembleCenter.wheelsSelf)
         {
+            g.AddComponent("WheelControler");
 
             Vector3 Apos = g.transform.parent.localPosition;
             Vector3 Bpos = g.transform.localPosition;
@@ -64,7 +65,7 @@ public class MyCarControler : MonoBehaviour
         foreach (GameObject g in AssembleCenter.wheelsSelf)
         {
             Debug.Log("g.name :" + g.name);
-            WheelControler wheelControler = g.AddComponent<WheelControler>();
+            WheelControler wheelControler = g.GetComponent<WheelControler>();
             if (g.transform.parent.name == "lunTai_daLunTai_1")
             {
                 wheelControler.steWheelHeight(0.8f);

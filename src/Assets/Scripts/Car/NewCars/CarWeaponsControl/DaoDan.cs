@@ -72,7 +72,8 @@ public class DaoDan : CarComponent
 			jetEffect.transform.localPosition = new Vector3(0f, 0f, -0.5f);
 			jetEffect.transform.localRotation = new Quaternion(0f, 180f, 0f, 0f);
 		}
-		bulletControl bulletControl = (bulletControl)missile.AddComponent("bulletControl");
+		missile.AddComponent("bulletControl");
+		bulletControl bulletControl = (bulletControl)missile.GetComponent("bulletControl");
 		bulletControl.setDamage(attack);
 		bulletControl.setLayer(weaponlayer);
 		missile.AddComponent<Rigidbody>();
