@@ -1038,9 +1038,9 @@ public class UI_main : MonoBehaviour
          {
              return;
          }
-        Transform UI_duiHao =icon.FindChild("suo");
-        UI_duiHao.gameObject.active = true;
-    	UISprite uiSprite = UI_duiHao.GetComponent<UISprite>();
+        Transform UI_suo =icon.FindChild("suo");
+        UI_suo.gameObject.active = true;
+    	UISprite uiSprite = UI_suo.GetComponent<UISprite>();
 
         if (b == true)
         {
