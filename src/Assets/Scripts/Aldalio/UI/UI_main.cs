@@ -1566,8 +1566,8 @@ public class UI_main : MonoBehaviour
     }
     public void TypeChooseIconUp(Transform trMove)
     {
-        Vector3 down_vector = new Vector3(trMove.localPosition.x, trMove.localPosition.y + 6, 0);
-        TweenPosition.Begin(trMove.gameObject, 0.3f, down_vector);
+        Vector3 up_vector = new Vector3(trMove.localPosition.x, trMove.localPosition.y + 6, 0);
+        TweenPosition.Begin(trMove.gameObject, 0.3f, up_vector);
     }
 
     #endregion
