@@ -2525,7 +2525,7 @@ public class UI_main : MonoBehaviour
         updateTotalPropertyLabels();
         updateArray();
     }
-    void ja()
+    void enableInput()
     {
         ColliderCoverAll.gameObject.SetActiveRecursively(false);
         backActive = true;
