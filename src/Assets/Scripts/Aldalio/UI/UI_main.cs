@@ -1038,9 +1038,9 @@ public class UI_main : MonoBehaviour
          {
              return;
          }
-        Transform UI_duiHao =icon.FindChild("suo");
-        UI_duiHao.gameObject.active = true;
-    	UISprite uiSprite = UI_duiHao.GetComponent<UISprite>();
+        Transform UI_suo =icon.FindChild("suo");
+        UI_suo.gameObject.active = true;
+    	UISprite uiSprite = UI_suo.GetComponent<UISprite>();
 
         if (b == true)
         {
@@ -1566,8 +1566,8 @@ public class UI_main : MonoBehaviour
     }
     public void TypeChooseIconUp(Transform trMove)
     {
-        Vector3 down_vector = new Vector3(trMove.localPosition.x, trMove.localPosition.y + 6, 0);
-        TweenPosition.Begin(trMove.gameObject, 0.3f, down_vector);
+        Vector3 up_vector = new Vector3(trMove.localPosition.x, trMove.localPosition.y + 6, 0);
+        TweenPosition.Begin(trMove.gameObject, 0.3f, up_vector);
     }
 
     #endregion
@@ -2525,7 +2525,7 @@ public class UI_main : MonoBehaviour
         updateTotalPropertyLabels();
         updateArray();
     }
-    void ja()
+    void enableInput()
     {
         ColliderCoverAll.gameObject.SetActiveRecursively(false);
         backActive = true;
