@@ -95,7 +95,7 @@ public class QualityManager
 			return Quality.High;
 	}
 
-    public static void P()
+    public static void SetQualityByScreenWidth()
     {
         if (Screen.width < 800)
         {
