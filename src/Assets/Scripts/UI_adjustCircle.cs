@@ -8,9 +8,9 @@ public class UI_adjustCircle : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 	
-		float i1 = 1.6666666f;
-		float i2 = (float)Screen.width / (float)Screen.height;
-		ratio =  i2 / i1;
+		float designRatio = 1.6666666f;
+		float screenRatio = (float)Screen.width / (float)Screen.height;
+		ratio =  screenRatio / designRatio;
 		transform.localScale = new Vector3(1,ratio,1);
 	}
 	
