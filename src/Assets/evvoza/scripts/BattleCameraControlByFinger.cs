@@ -116,8 +116,8 @@ public class BattleCameraControlByFinger : MonoBehaviour
                              new Vector3(x,10.9f,z), 1.0f);
 		first = second;
 		
-		Vector3 vvv =player.transform.position- mainCamera.transform.position;
-		Vector3 look = new Vector3(vvv.x,vvv.y+5,vvv.z);
+		Vector3 toPlayer =player.transform.position- mainCamera.transform.position;
+		Vector3 look = new Vector3(toPlayer.x,toPlayer.y+5,toPlayer.z);
 		mainCamera.transform.forward=Vector3.Slerp(mainCamera.transform.forward,look.normalized, 1.0f);
 	}
 	
@@ -130,8 +130,8 @@ public class BattleCameraControlByFinger : MonoBehaviour
 		//smoothly change
 		mainCamera.transform.position=Vector3.Slerp(mainCamera.transform.position, cameraShouldBePos, 1.0f);
 		
-		Vector3 vvv =player.transform.position- mainCamera.transform.position;
-		Vector3 look = new Vector3(vvv.x,vvv.y+5,vvv.z);
+		Vector3 toPlayer =player.transform.position- mainCamera.transform.position;
+		Vector3 look = new Vector3(toPlayer.x,toPlayer.y+5,toPlayer.z);
 		mainCamera.transform.forward=Vector3.Slerp(mainCamera.transform.forward,look.normalized, 1.0f);
 	}
 	
