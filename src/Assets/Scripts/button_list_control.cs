@@ -52,13 +52,13 @@ public class button_list_control : MonoBehaviour {
 
 				
 				if( !GameLogicControl.getInstance().getbuttonDictionary().ContainsKey( ui_name ) ){
-					UITexture tt = button[ numOfButton ].GetComponent<UITexture>();
+					UITexture buttonTexture = button[ numOfButton ].GetComponent<UITexture>();
 					
 					button[ numOfButton ].SetActiveRecursively( true );
 
 					button[ numOfButton ].name = ui_name;
 
-					tt.mainTexture = Resources.Load( "my_ui_resources_new/" + ui_name ) as Texture;
+					buttonTexture.mainTexture = Resources.Load( "my_ui_resources_new/" + ui_name ) as Texture;
 
 					GameLogicControl.getInstance().getbuttonDictionary().Add(ui_name, new MybuttonControl(id, ui_name));
 					
