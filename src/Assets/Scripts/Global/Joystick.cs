@@ -190,7 +190,7 @@ public class Joystick : MonoBehaviour
 			
 			Debug.Log("joystickend：" +joystickend);
 
-            float r = 15f * (float)joystickend.magnitude;
+            float r = 15f * joystickend.magnitude;
 
 		player.rigidbody.velocity=fdirection*r;
 
