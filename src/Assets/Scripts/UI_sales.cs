@@ -49,11 +49,11 @@ public class UI_sales : BaseDialog
 	// Update is called once per frame
 	void Update ()
 	{
-        int sec = (int)MyGameData.currentSaleTime;
-        int min = sec / 3600;
-        int sec1 = (sec - min * 3600) / 60;
-        int sec2 = (sec - min * 3600 - sec1 * 60);
-        daojishi.text = string.Format("{0:D2}:{1:D2}:{2:D2}", min, sec1, sec2); 
+        int saleTime = (int)MyGameData.currentSaleTime;
+        int hour = saleTime / 3600;
+        int min = (saleTime - hour * 3600) / 60;
+        int sec = (saleTime - hour * 3600 - min * 60);
+        daojishi.text = string.Format("{0:D2}:{1:D2}:{2:D2}", hour, min, sec); 
 	}
 
     protected override void BeforeClose()
