@@ -159,8 +159,7 @@ public class UI_newBox : MonoBehaviour {
 	{
 		Debug.Log("showRewardItemModel: "+path);
 		canbeTouched=true;
-		GameObject tempO = (GameObject)GameObject.Instantiate(Resources.Load("lingjian/"+path,typeof(GameObject)));
-		GameObject lingjian = tempO as GameObject;
+		GameObject lingjian = (GameObject)GameObject.Instantiate(Resources.Load("lingjian/"+path,typeof(GameObject)));
 		lingjian.transform.parent=null;
 		lingjian.gameObject.name=path;
 		AssembleCenter.setColorByStage(ref lingjian,stage);
