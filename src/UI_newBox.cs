@@ -445,13 +445,13 @@ public class UI_newBox : MonoBehaviour {
 		if(currentChest.gold!=0)
 		{
 			dialogGoldShow.setGoldDialogByMoney(currentChest.gold);
-			DialogGoldShow temtgolg = dialogGoldShow;
-			temtgolg.transform.parent=totalItemUI;
-			temtgolg.transform.localScale=Vector3.zero;
-			temtgolg.transform.localPosition=new Vector3(-285+188*(totalNum%4),75-164*(totalNum/4),0);
+			DialogGoldShow goldShow = dialogGoldShow;
+			goldShow.transform.parent=totalItemUI;
+			goldShow.transform.localScale=Vector3.zero;
+			goldShow.transform.localPosition=new Vector3(-285+188*(totalNum%4),75-164*(totalNum/4),0);
 			StartCoroutine(DelayToInvoke.DelayToInvokeDo(()=>{
-				temtgolg.gameObject.SetActiveRecursively(true);
-				temtgolg.openScale();
+				goldShow.gameObject.SetActiveRecursively(true);
+				goldShow.openScale();
 				
 			},0.1f+0.1f*totalNum));
 		}
@@ -460,14 +460,14 @@ public class UI_newBox : MonoBehaviour {
 		{
 			int diaMonNum = currentChest.gold!=0 ? totalNum+1 : totalNum;
 			dialogDiamondShow.setGoldDialogByDiamond(currentChest.diamond);
-			DialogGoldShow temtgolg = dialogDiamondShow;
-			temtgolg.transform.parent=totalItemUI;
-			temtgolg.transform.localScale=Vector3.zero;
-			temtgolg.transform.localPosition=new Vector3(-285+188*(diaMonNum%4),75-164*(diaMonNum/4),0);
+			DialogGoldShow diamondShow = dialogDiamondShow;
+			diamondShow.transform.parent=totalItemUI;
+			diamondShow.transform.localScale=Vector3.zero;
+			diamondShow.transform.localPosition=new Vector3(-285+188*(diaMonNum%4),75-164*(diaMonNum/4),0);
 			StartCoroutine(DelayToInvoke.DelayToInvokeDo(()=>{
 				rewardUICouldBeClosed=true;
-				temtgolg.gameObject.SetActiveRecursively(true);
-				temtgolg.openScale();
+				diamondShow.gameObject.SetActiveRecursively(true);
+				diamondShow.openScale();
 			},0.1f+0.1f*diaMonNum));
 		}
 		
