@@ -10,7 +10,7 @@ public class UIAnimations
             return;
 
         transform.localScale = new Vector3(0.9f,0.9f,0.9f);
-        var tween = transform.DOScale(Vector3.one, 0.3f).SetEase(Ease.OutBack) as Tweener;
+        var tween = transform.DOScale(Vector3.one, 0.3f).SetEase(Ease.OutBack);
 
         if (uiPanel != null)
         {
@@ -31,7 +31,7 @@ public class UIAnimations
         if (transform == null)
             return 0;
 
-        var tween = transform.DOScale(new Vector3(0.9f, 0.9f, 0.9f), 0.22f).SetEase(Ease.InBack) as Tweener;
+        var tween = transform.DOScale(new Vector3(0.9f, 0.9f, 0.9f), 0.22f).SetEase(Ease.InBack);
 
         if (uiPanel != null)
         {
