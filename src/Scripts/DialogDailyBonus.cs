@@ -34,14 +34,14 @@ public class DialogDailyBonus : Dialog, OnButtonClickListener
 		Debug.Log("!$! DialogDailyBonus OnAwakeInit ==========================================");
 		windowData.destroyAfterHide = true;
 		
-		GameHelper.InitButtonClickListener(buttonClose, 100, this);
+		GameHelper.InitButtonClickListener(buttonClose, (int)DailyBonusButtonId.BUTTON_CLOSE, this);
 		
 		if(buttonBonus == null || buttonBonus.Length != BONUS_ITEM_COUNT)
 		{
 			buttonBonus = new Transform[BONUS_ITEM_COUNT];
 			lightArray = new GameObject[BONUS_ITEM_COUNT];
 			
-			for(int i = 0; i < 7; ++i)
+			for(int i = 0; i < BONUS_ITEM_COUNT; ++i)
 			{
 				GameObject obj = Instantiate(bonusItemPrefab) as GameObject;
 				obj.transform.parent = itemRoot;
@@ -88,7 +88,7 @@ public class DialogDailyBonus : Dialog, OnButtonClickListener
 	
 	public void OnButtonClick(string buttonName, int buttonId)
 	{
-		if(buttonId == 100 || buttonId != bonusIndex)
+		if(buttonId == (int)DailyBonusButtonId.BUTTON_CLOSE || buttonId != bonusIndex)
 		{
 			Dismiss();
 		}

@@ -145,7 +145,7 @@ public class MyDailyBonusManager : Dialog, OnButtonClickListener
 			buttonBonus[5].FindChild("UI_kaiShiJieMian_DAY_jiangLi/Label_shuLiang").GetComponent<UILabel>().text = string.Empty + dailyRewardDiamondRound[5];
 		}
 		
-		for(int i=0; i<7; ++i) {
+		for(int i=0; i<BONUS_ITEM_COUNT; ++i) {
 			buttonBonus[i].FindChild("UI_kaiShiJieMian_DAY_jiangLi").gameObject.GetComponent<UISprite>().MakePixelPerfect();
 		}
 		
