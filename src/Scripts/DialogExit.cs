@@ -14,7 +14,7 @@ public class DialogExit : Dialog, OnButtonClickListener
 	/////////////////////////////////////////////
 	public override int Key()
 	{
-		return 9;
+		return (int)WindowID.Dialog_Exit;
 	}
 	
 	public override void OnAwakeInit()

@@ -13,7 +13,7 @@ public class DialogRate : Dialog, OnButtonClickListener
 	///////////////////////////////////////
 	public override int Key()
 	{
-		return 8;
+		return (int)WindowID.Dialog_Rating;
 	}
 	
 	public override void OnAwakeInit()
