@@ -500,7 +500,7 @@ public class NewPlayerGuide : MonoBehaviour {
   		}
   	}
   	
-  	private void hr() {
+  	private void hideStep6() {
   		Debug.Log("");
 		step6.gameObject.SetActiveRecursively(false);
   	}
