@@ -25,7 +25,7 @@ public class AiBluePrint
 		atk=atk0;
 		hp=hp0;
 		Debug.Log("AiBluePrint.atk" +atk);
-		TextAsset TempString = (TextAsset)Resources.Load(path, typeof(TextAsset)) as TextAsset;
+		TextAsset TempString = Resources.Load(path, typeof(TextAsset)) as TextAsset;
 		string[] saveDateString = TempString.text.Split(("\r")[0]);
 		string[][] str=new string[saveDateString.Length][];
 		for(int i=0;i<saveDateString.Length;i++)

@@ -186,7 +186,7 @@ public class AiCar
 			{
 				continue;
 			}
-			string itemName=(string)MyGameData.totalCompData[itemID][1];
+			string itemName=MyGameData.totalCompData[itemID][1];
 			int level=System.Int32.Parse(MyGameData.totalCompData[itemID][2]);
 			
 			string path2=itemName;
@@ -197,7 +197,7 @@ public class AiCar
 				Vector3 pos=aiBluePrint.localPos[j];
 				Vector3 rot=aiBluePrint.localEuler[j];
 				GameObject newParent=new GameObject();
-				newParent.name=(string)itemName;
+				newParent.name=itemName;
 				newParent.transform.parent = car.transform;
 				newParent.transform.localPosition=pos;
 				newParent.transform.localEulerAngles = rot;
@@ -253,7 +253,7 @@ public class AiCar
 				AssembleCenter.setColorByStage(ref B2,aiBluePrint.stage);
 				wheelsSelf.Add(B1);
 				wheelsSelf.Add(B2);
-				newParent.name=(string)itemName;
+				newParent.name=itemName;
 				
 				Object.Destroy(hasPutItem[j]);
 				

@@ -31,8 +31,8 @@ public class DaLunTai : CarComponent
 		float angle1=Vector3.Dot(car.GetComponent<Rigidbody>().GetPointVelocity(luntai1.transform.position),car.transform.forward)/50;
 		float angle2=Vector3.Dot(car.GetComponent<Rigidbody>().GetPointVelocity(luntai2.transform.position),car.transform.forward)/50;
 
-		luntai1.transform.RotateAroundLocal(new Vector3(1,0,0),(float)angle1);
-		luntai2.transform.RotateAroundLocal(new Vector3(1,0,0),(float)angle2);
+		luntai1.transform.RotateAroundLocal(new Vector3(1,0,0),angle1);
+		luntai2.transform.RotateAroundLocal(new Vector3(1,0,0),angle2);
 		
 	}
 }

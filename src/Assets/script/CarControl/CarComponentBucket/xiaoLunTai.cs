@@ -29,10 +29,10 @@ public class XiaoLunTai : CarComponent
 		float angle3=Vector3.Dot(car.GetComponent<Rigidbody>().GetPointVelocity(luntai3.transform.position),car.transform.forward)/50;
 		float angle4=Vector3.Dot(car.GetComponent<Rigidbody>().GetPointVelocity(luntai4.transform.position),car.transform.forward)/50;
 
-		luntai1.transform.RotateAroundLocal(new Vector3(1,0,0),(float)angle1);
-		luntai2.transform.RotateAroundLocal(new Vector3(1,0,0),(float)angle2);
-		luntai3.transform.RotateAroundLocal(new Vector3(1,0,0),(float)angle3);
-		luntai4.transform.RotateAroundLocal(new Vector3(1,0,0),(float)angle4);
+		luntai1.transform.RotateAroundLocal(new Vector3(1,0,0),angle1);
+		luntai2.transform.RotateAroundLocal(new Vector3(1,0,0),angle2);
+		luntai3.transform.RotateAroundLocal(new Vector3(1,0,0),angle3);
+		luntai4.transform.RotateAroundLocal(new Vector3(1,0,0),angle4);
 		
 	}
 }
