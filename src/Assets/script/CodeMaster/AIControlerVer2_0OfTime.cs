@@ -514,13 +514,13 @@ public class AIControler : MonoBehaviour
             // 向量与an z 轴的夹角cos=x/1
 
             Vector2 targetDir = dir.normalized;
-            dirAngle = Mathf.Acos(targetDir.y) * 180 / 3.1415927f;
+            dirAngle = Mathf.Acos(targetDir.y) * 180 / Mathf.PI;
 
         }
         else
         {
             Vector2 targetDir = dir.normalized;
-            dirAngle = 360 - Mathf.Acos(targetDir.y) * 180 / 3.1415927f;
+            dirAngle = 360 - Mathf.Acos(targetDir.y) * 180 / Mathf.PI;
         }
 
         delta = dirAngle - car.transform.eulerAngles.y;
