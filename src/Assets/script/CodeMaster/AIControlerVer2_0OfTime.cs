@@ -488,21 +488,21 @@ public class AIControler : MonoBehaviour
             {
                 forwardSpeed = 20000;
             }
-            Vector3 lu = -forwardSpeed * wheel.transform.forward;
-            Vector3 ha = -rightSpeed * wheel.transform.right;
+            Vector3 rollingDrag = -forwardSpeed * wheel.transform.forward;
+            Vector3 sideFriction = -rightSpeed * wheel.transform.right;
 
 
 
-            Debug.DrawLine(wheel.transform.position, wheel.transform.position + lu * 0.001f, Color.red);
-            Debug.DrawLine(wheel.transform.position, wheel.transform.position + ha * 0.001f, Color.green);
+            Debug.DrawLine(wheel.transform.position, wheel.transform.position + rollingDrag * 0.001f, Color.red);
+            Debug.DrawLine(wheel.transform.position, wheel.transform.position + sideFriction * 0.001f, Color.green);
 
             // 阻力的表达形式
             if (carState != CarState.uniformMotion)
             {
-                car.rigidbody.AddForceAtPosition(lu, wheel.transform.position);
+                car.rigidbody.AddForceAtPosition(rollingDrag, wheel.transform.position);
             }
 
-            car.rigidbody.AddForceAtPosition(ha, wheel.transform.position);
+            car.rigidbody.AddForceAtPosition(sideFriction, wheel.transform.position);
 
         }
         #endregion
