@@ -93,12 +93,12 @@ public class BattleControlCenter : MonoBehaviour
         if ((MyGameData.currentScreen == MyScreen.challenge)
             || (MyGameData.currentScreen == MyScreen.quick))
         {
-            int num = AssembleCenter.currentBluePrint.getCarBodyInfo().getHoleNum();
+            int holeNum = AssembleCenter.currentBluePrint.getCarBodyInfo().getHoleNum();
 
-            for (int i1 = 0; i1 < num; i1++)
+            for (int i = 0; i < holeNum; i++)
                {
-                int id = AssembleCenter.currentBluePrint.getWeaponTypeID(i1);
-                int itemId = AssembleCenter.currentBluePrint.getItemID(i1);
+                int id = AssembleCenter.currentBluePrint.getWeaponTypeID(i);
+                int itemId = AssembleCenter.currentBluePrint.getItemID(i);
                 if (id != -1)
                 {
                     int kind = int.Parse(MyGameData.getKindByTyoeId(id));
@@ -149,13 +149,13 @@ public class BattleControlCenter : MonoBehaviour
 		Vector3 boss_pos = new Vector3(0f, 1f, 25f);
 		Vector3 boss_eluer = new Vector3(0f, 180f, 0f);
 
-        int n = UnityEngine.Random.Range(0, 24);
-        Debug.Log("RANDOMNUM: " + n);
+        int bossIndex = UnityEngine.Random.Range(0, 24);
+        Debug.Log("RANDOMNUM: " + bossIndex);
 
         if (NewPlayerGuide.isOnGuide)
-            n = 8;
+            bossIndex = 8;
 
-        int boss_id = boosIDList[n];
+        int boss_id = boosIDList[bossIndex];
 
         int boss_stage = setEnemyStageByCups(MyGameData.cup);
         Debug.Log("boss_id: " + boss_id);
@@ -183,9 +183,9 @@ public class BattleControlCenter : MonoBehaviour
         CarFightData cfd2 = (CarFightData)boss.AddComponent("CarFightData");
         cfd2.setLayer(9);
 
-        int idd = 0 + boss_stage;
+        int bodyRow = 0 + boss_stage;
 
-        int enemyHp = int.Parse(MyGameData.totalBodyItemData[idd][7]);
+        int enemyHp = int.Parse(MyGameData.totalBodyItemData[bodyRow][7]);
 
         Debug.Log("enemyHp: " + enemyHp);
         
@@ -340,11 +340,11 @@ public class BattleControlCenter : MonoBehaviour
         for (int i = 0; i < totalWave; i++)
         {
             int index = i + 3;
-            int num = int.Parse(levelData[index][1]);
-            totalAiCar[i] = new AiCar[num];
-            nameOfAICars = new string[num];
+            int carCount = int.Parse(levelData[index][1]);
+            totalAiCar[i] = new AiCar[carCount];
+            nameOfAICars = new string[carCount];
 
-            for (int j = 0; j < num; j++)
+            for (int j = 0; j < carCount; j++)
             {
                 nameOfAICars[j] = levelData[index][2 + j * 7];
                 Debug.Log("nameOfAICars[j]: " + nameOfAICars[j]);
@@ -376,16 +376,16 @@ public class BattleControlCenter : MonoBehaviour
     void addNewWave(ref int wave, int level)
     {
         int index = wave + 3;
-        int num = int.Parse(levelData[index][1]);
+        int carCount = int.Parse(levelData[index][1]);
         if (!MyGameData.isGoodPhone)
         {
-            num = 1;
+            carCount = 1;
         }
-        nameOfAICars = new string[num];
-        posOfAICars = new Vector3[num];
-        rotationOfAICars = new Vector3[num];
+        nameOfAICars = new string[carCount];
+        posOfAICars = new Vector3[carCount];
+        rotationOfAICars = new Vector3[carCount];
 
-        for (int i = 0; i < num; i++)
+        for (int i = 0; i < carCount; i++)
         {
             nameOfAICars[i] = levelData[index][2 + i * 7];
             float tempPosY = float.Parse(levelData[index][4 + i * 7], CultureInfo.InvariantCulture);
@@ -398,10 +398,10 @@ public class BattleControlCenter : MonoBehaviour
 
         ai_cars = new ArrayList();
         ai_gameObjects = new ArrayList();
-        for (int j = 0; j < num; j++)
+        for (int j = 0; j < carCount; j++)
         {
             Debug.Log("" + j);
-            var posy = posOfAICars[j];
+            var pos = posOfAICars[j];
             var eluer = rotationOfAICars[j];
             AiCar ai_car = totalAiCar[currentWave][j];
             ai_cars.Add(ai_car);
@@ -422,7 +422,7 @@ public class BattleControlCenter : MonoBehaviour
 
             StartCoroutine(DelayToInvoke.DelayToInvokeDo(() =>
             {
-                ai_car.car.transform.localPosition = posy;
+                ai_car.car.transform.localPosition = pos;
                 ai_car.car.transform.localEulerAngles = eluer;
                 ai_car.car.SetActiveRecursively(true);
 
@@ -439,7 +439,7 @@ public class BattleControlCenter : MonoBehaviour
         StartCoroutine(DelayToInvoke.DelayToInvokeDo(() =>
         {
             myCarHps.init();
-        }, 0.15f * num));
+        }, 0.15f * carCount));
     }
     
     void Start()
