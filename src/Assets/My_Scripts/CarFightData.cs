@@ -543,7 +543,7 @@ public class CarFightData : MonoBehaviour
 				
 				}
 		
-				int num = collision.contacts.Length;        
+				int contactCount = collision.contacts.Length;        
 				ContactPoint contact = collision.contacts [0];        
 				Collider other = contact.otherCollider;        
 				GameObject target = other.gameObject;        
@@ -814,8 +814,8 @@ public class CarFightData : MonoBehaviour
 						
 						if(other.transform.root.gameObject.rigidbody==null)
 							return;
-						float sxs=other.transform.root.gameObject.rigidbody.velocity.magnitude;
-						float beishu=sxs/30.0f*2;
+						float speed=other.transform.root.gameObject.rigidbody.velocity.magnitude;
+						float beishu=speed/30.0f*2;
 						if(beishu>3)
 							beishu=3;
 						damage*= beishu;
