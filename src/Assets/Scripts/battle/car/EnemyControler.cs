@@ -37,20 +37,20 @@ public class EnemyControler : MonoBehaviour {
         this.enemy.rigidbody.drag = 1.5f;
         this.enemy_body = GameObject.Find("enemy/car/body");
         this.enemy_body.active = true;
-        MeshCollider x = enemy_body.AddComponent<MeshCollider>();
-        x.enabled = true;
-        x.convex = true;
+        MeshCollider bodyCollider = enemy_body.AddComponent<MeshCollider>();
+        bodyCollider.enabled = true;
+        bodyCollider.convex = true;
         //add shadow 
-        GameObject n = (GameObject)Instantiate(Resources.Load("yingZi"));
-        n.name = "shadow";
-        n.transform.parent = AssembleCenter.car.transform;
-        n.transform.localRotation = Quaternion.identity;//shadow rot
-        n.transform.localPosition = new Vector3(0, 0, 0);
-        Vector3 v3 = enemy.rigidbody.centerOfMass;
-        print("o____centerOfMass: "+ v3);
-        v3.y = v3.y - 1;
-        print("centerOfMass: "+ v3);
-        this.enemy.rigidbody.centerOfMass = v3;
+        GameObject shadow = (GameObject)Instantiate(Resources.Load("yingZi"));
+        shadow.name = "shadow";
+        shadow.transform.parent = AssembleCenter.car.transform;
+        shadow.transform.localRotation = Quaternion.identity;//shadow rot
+        shadow.transform.localPosition = new Vector3(0, 0, 0);
+        Vector3 centerOfMass = enemy.rigidbody.centerOfMass;
+        print("o____centerOfMass: "+ centerOfMass);
+        centerOfMass.y = centerOfMass.y - 1;
+        print("centerOfMass: "+ centerOfMass);
+        this.enemy.rigidbody.centerOfMass = centerOfMass;
         setCenterOfMass(new Vector3(0, 0, 0));
         this.player = AssembleCenter.player;
 	}

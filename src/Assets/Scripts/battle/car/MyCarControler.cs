@@ -78,18 +78,18 @@ public class MyCarControler : MonoBehaviour
             {
                 wheelControler.steWheelHeight(0.8f);
             }
-            Vector3 p = g.transform.parent.localPosition;
-            Vector3 p2 = g.transform.localPosition;
-            if (p.z > 0)//1st car:lunzi1 ,lunzi3
+            Vector3 parentPos = g.transform.parent.localPosition;
+            Vector3 wheelPos = g.transform.localPosition;
+            if (parentPos.z > 0)//1st car:lunzi1 ,lunzi3
             {
-                if (p2.x >= 0)//right
+                if (wheelPos.x >= 0)//right
                     wheelsFR = g;
                 else
                     wheelsFL = g;
             }
             else
             {
-                if (p2.x >= 0)
+                if (wheelPos.x >= 0)
                     wheelsBR = g;
                 else
                     wheelsBL = g;
@@ -114,9 +114,9 @@ public class MyCarControler : MonoBehaviour
 
         body = AssembleCenter.body;
         body.active = true;
-        MeshCollider x = body.AddComponent<MeshCollider>();
-        x.enabled = true;
-        x.convex = true;
+        MeshCollider bodyCollider = body.AddComponent<MeshCollider>();
+        bodyCollider.enabled = true;
+        bodyCollider.convex = true;
         setCenterOfMass(new Vector3(0, 0, 0));
         v_magnitude = 15;
     }
