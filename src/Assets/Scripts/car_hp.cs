@@ -73,9 +73,9 @@ public class car_hp : MonoBehaviour {
 			ui_car_hps_red[ i ].name = "car_hp_ui_red" + i;
 			
 			
-			Vector3 tempxx = ( (GameObject)BattleControlCenter.allCars[i] ).transform.position;
+			Vector3 carPos = ( (GameObject)BattleControlCenter.allCars[i] ).transform.position;
 
-			Vector3 tempPos = Camera.main.WorldToScreenPoint(tempxx);
+			Vector3 tempPos = Camera.main.WorldToScreenPoint(carPos);
 			adjustScreenVector3(ref tempPos);
 			tempPos.x -= 400;
 			tempPos.y -= 240;
@@ -149,10 +149,10 @@ public class car_hp : MonoBehaviour {
 			}
 			
 			
-			int ttbuff = scripts[ i ].buffCount;
+			int buffCount = scripts[ i ].buffCount;
 			for( int j = 0; j < 4; j++ ){
 				// 小于buffCount
-				if( j < ttbuff ){
+				if( j < buffCount ){
 						CarFightData.buff buff = (CarFightData.buff) scripts[ i ].buffs[ j ];
 						if( buff == CarFightData.buff.onHuDun ){
 							savedBuffsSpirites[ i ][ j ].enabled = true;

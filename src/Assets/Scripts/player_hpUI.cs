@@ -17,7 +17,7 @@ public class player_hpUI : MonoBehaviour {
 		
 		blood = BattleControlCenter.playerHp;
 		float ratio = BattleControlCenter.playerHp / BattleControlCenter.playerTotalHp;
-		float a = toTalBloodLen * ratio;
+		float bloodLen = toTalBloodLen * ratio;
 		blood_red.fillAmount = ratio;
 	}
 }
