@@ -31,16 +31,16 @@ public class MyGlobal : MonoBehaviour {
 			{
 				isWin = true;
 				print ("win~~~~~~~~~~~~~~");
-				Transform[] obj = enemy.GetComponentsInChildren <Transform>();
-				foreach (Transform t in obj)
+				Transform[] children = enemy.GetComponentsInChildren <Transform>();
+				foreach (Transform t in children)
 				{
 					print ("lj:"+t.name);
 					GameObject g = t.gameObject;
 					g.AddComponent<Rigidbody> ();
 					t.parent = null;
-					Vector3 po = enemy.transform.position;
-					po.y += 2;
-					g.rigidbody.AddExplosionForce (500, po, 100);
+					Vector3 boomPos = enemy.transform.position;
+					boomPos.y += 2;
+					g.rigidbody.AddExplosionForce (500, boomPos, 100);
 				}
 			
 			}

@@ -30,16 +30,16 @@ public class GroundEffect : MonoBehaviour
 	{
 		for (int i=0; i<4; i++)
 		{
-			int flag = 1;
+			int side = 1;
 			if (i % 2 == 0)
 			{
-				flag = -1;
+				side = -1;
 			}
 			else
 			{
-				flag = 1;
+				side = 1;
 			}
-			Vector3 dis_vec = new Vector3 (flag * 10.0f * Mathf.Sin (BattleControlCenter.totalTime * 3.0f), word_pos [i].y, word_pos [i].z);
+			Vector3 dis_vec = new Vector3 (side * 10.0f * Mathf.Sin (BattleControlCenter.totalTime * 3.0f), word_pos [i].y, word_pos [i].z);
 			battleCarWord [i].localPosition = dis_vec;
 			sanjiao [i].RotateAround (Vector3.zero, Vector3.up, 2.0f);
 		}
