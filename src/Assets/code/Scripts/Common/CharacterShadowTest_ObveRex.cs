@@ -240,22 +240,22 @@ public class CharacterShadowTest_ObveRex : MonoBehaviour {
         Vector3 ext;
         Vector3 center;
         if (GetAllRendereBounds(out center, out ext)) {
-            float tempKey = ext.x;
-            if (ext.y > tempKey) {
-                tempKey = ext.y;
+            float size = ext.x;
+            if (ext.y > size) {
+                size = ext.y;
             }
-            if (ext.z > tempKey) {
-                tempKey = ext.z;
+            if (ext.z > size) {
+                size = ext.z;
             }
             mShowProjectorTrans.position = center;
             if (lightTrans != null) {
                 mShowProjectorTrans.rotation = lightTrans.rotation;
             }
-            mShadowCamera.orthographicSize = tempKey;
-            mShadowCamera.nearClipPlane = -tempKey;
-            mShadowCamera.farClipPlane = tempKey;
-            mShowProjector.orthoGraphicSize = tempKey;
-            mShowProjector.nearClipPlane = -tempKey * 0.2f;
+            mShadowCamera.orthographicSize = size;
+            mShadowCamera.nearClipPlane = -size;
+            mShadowCamera.farClipPlane = size;
+            mShowProjector.orthoGraphicSize = size;
+            mShowProjector.nearClipPlane = -size * 0.2f;
             mShowProjector.farClipPlane = mShowProjector.nearClipPlane + castingDistance;
             lightNess = Mathf.Clamp01(lightNess);
             if (lightNess != mLightNess) {

@@ -117,7 +117,7 @@ public class CharacterShadowTest_ObviRia : MonoBehaviour {
 	public LayerMask shadowCasterLayer = 0;
 	public LayerMask shadowReceiverLayer = -1;
     public Transform mainPlayer;
-    private float num = 2.5f;
+    private float shadowSize = 2.5f;
 	void Awake () {
         if (QualityManager.CurrentQuality < Quality.Medium)
         {
@@ -201,11 +201,11 @@ public class CharacterShadowTest_ObviRia : MonoBehaviour {
 		if (lightTrans != null) {
 			mShowProjectorTrans.rotation = lightTrans.rotation;
 		}
-		mShadowCamera.orthographicSize = num;
-		mShadowCamera.nearClipPlane = -num;
-		mShadowCamera.farClipPlane = num;
-		mShowProjector.orthoGraphicSize = num;
-		mShowProjector.nearClipPlane = -num * 0.2f;
+		mShadowCamera.orthographicSize = shadowSize;
+		mShadowCamera.nearClipPlane = -shadowSize;
+		mShadowCamera.farClipPlane = shadowSize;
+		mShowProjector.orthoGraphicSize = shadowSize;
+		mShowProjector.nearClipPlane = -shadowSize * 0.2f;
 		mShowProjector.farClipPlane = mShowProjector.nearClipPlane + castingDistance;
 		lightNess = Mathf.Clamp01 (lightNess);
 		if (lightNess != mLightNess) {
