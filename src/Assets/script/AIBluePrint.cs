@@ -25,15 +25,15 @@ public class AiBluePrint
 		atk=atk0;
 		hp=hp0;
 		Debug.Log("AiBluePrint.atk" +atk);
-		TextAsset TempString = Resources.Load(path, typeof(TextAsset)) as TextAsset;
-		string[] saveDateString = TempString.text.Split(("\r")[0]);
-		string[][] str=new string[saveDateString.Length][];
-		for(int i=0;i<saveDateString.Length;i++)
+		TextAsset textAsset = Resources.Load(path, typeof(TextAsset)) as TextAsset;
+		string[] lines = textAsset.text.Split(("\r")[0]);
+		string[][] str=new string[lines.Length][];
+		for(int i=0;i<lines.Length;i++)
 		{
-			str[i]=saveDateString[i].Split(',');
+			str[i]=lines[i].Split(',');
 		}
-		bodyType=System.Int32.Parse(saveDateString[0]);
-		holeNum=System.Int32.Parse(saveDateString[1]);
+		bodyType=System.Int32.Parse(lines[0]);
+		holeNum=System.Int32.Parse(lines[1]);
 		holeTypeId=new int[holeNum];
 		localPos=new Vector3[holeNum];
 		localEuler=new Vector3[holeNum];

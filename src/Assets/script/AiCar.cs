@@ -221,13 +221,13 @@ public class AiCar
 			}
 			else
 			{
-				Object sop=Resources.Load("lingjian/"+path2, typeof(GameObject));
+				Object prefab=Resources.Load("lingjian/"+path2, typeof(GameObject));
 				
 				GameObject newParent=new GameObject();
 				
 				Vector3 pos=aiBluePrint.localPos[j];
 				
-				GameObject B1=(GameObject)Object.Instantiate(sop);
+				GameObject B1=(GameObject)Object.Instantiate(prefab);
 				
 				GameObject B2=mirrorGameObjectX(ref B1);
 				

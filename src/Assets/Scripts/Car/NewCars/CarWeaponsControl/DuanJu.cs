@@ -12,7 +12,7 @@ public class DuanJu : CarComponent
         gob.name = CarComponent.setCompName();
 
 		GameObject weaponBody = gob.transform.Find("wuQi_duanJu_1").gameObject;
-		MeshCollider boxColliderBody = weaponBody.GetComponent<MeshCollider>();
+		MeshCollider bodyCollider = weaponBody.GetComponent<MeshCollider>();
 		weaponControl weaponComp = (weaponControl)weaponBody.AddComponent("weaponControl");
 		weaponComp.setDamage(atk0);
 		weaponComp.setLayer(weaponlayer);
