@@ -245,16 +245,16 @@ public class MyCarControler : MonoBehaviour
                 {
                     player.rigidbody.AddForceAtPosition(carForce, wheelsBR.transform.position);
                 }
-                Vector3 velo2 = player.rigidbody.velocity;
-                if (velo2.magnitude >= 30)
+                Vector3 velocity = player.rigidbody.velocity;
+                if (velocity.magnitude >= 30)
                 {
                     carState = CarState.uniformMotion;
                 }
             }
             if (carState == CarState.uniformMotion)
             {
-                Vector3 velo2 = player.rigidbody.velocity;
-                if (velo2.magnitude< 29)
+                Vector3 velocity = player.rigidbody.velocity;
+                if (velocity.magnitude< 29)
                 {
                     carState = CarState.accelerate;
                 }
@@ -287,17 +287,17 @@ public class MyCarControler : MonoBehaviour
             {
                 throtle = 20000;
             }
-            Vector3 localForce = -throtle * g.transform.forward;
-            Vector3 localForce2 = -friction * g.transform.right;
+            Vector3 rollingDrag = -throtle * g.transform.forward;
+            Vector3 sideFriction = -friction * g.transform.right;
 
-            Debug.DrawLine(g.transform.position, g.transform.position + localForce * 0.001f, Color.red);
-            Debug.DrawLine(g.transform.position, g.transform.position + localForce2 * 0.001f, Color.green);
+            Debug.DrawLine(g.transform.position, g.transform.position + rollingDrag * 0.001f, Color.red);
+            Debug.DrawLine(g.transform.position, g.transform.position + sideFriction * 0.001f, Color.green);
 
             if (carState != CarState.uniformMotion)
             {
-                player.rigidbody.AddForceAtPosition(localForce, g.transform.position);
+                player.rigidbody.AddForceAtPosition(rollingDrag, g.transform.position);
             }
-            player.rigidbody.AddForceAtPosition(localForce2, g.transform.position);
+            player.rigidbody.AddForceAtPosition(sideFriction, g.transform.position);
         }
 
         if (isPressed)
