@@ -8,7 +8,7 @@ public class BallForFuLei : MonoBehaviour
     public GameObject Ground_G;
     public float speed = 6;
     Vector3 newGroudPos;
-    int count02;
+    int bounceCount;
     // Use this for initialization
     void Start ()
     {
@@ -29,7 +29,7 @@ public class BallForFuLei : MonoBehaviour
        
          GameObject newGroud = ((GameObject)Instantiate(Ground, newGroudPos, Quaternion.identity));
          newGroudPos.y = newGroudPos.y - 3;
-        count02++;
-        Debug.Log(count02);
+        bounceCount++;
+        Debug.Log(bounceCount);
     }
 }

@@ -6,11 +6,11 @@ public class Enemy_parameter : MonoBehaviour
 	void Start ()
 	{
 		GameObject enemy = GameObject.Find ("enemy");
-		Vector3 temp = enemy.rigidbody.centerOfMass;
-		temp.y = temp.y - 3.0f;
-		temp.z = temp.z + 3.0f;
-		print ("centerOfMass: " + temp.ToString ());
-		enemy.rigidbody.centerOfMass = temp;
+		Vector3 centerOfMass = enemy.rigidbody.centerOfMass;
+		centerOfMass.y = centerOfMass.y - 3.0f;
+		centerOfMass.z = centerOfMass.z + 3.0f;
+		print ("centerOfMass: " + centerOfMass.ToString ());
+		enemy.rigidbody.centerOfMass = centerOfMass;
 	}
 	
 	// Update is called once per frame
