@@ -488,21 +488,21 @@ public class AIControler : MonoBehaviour
             {
                 forwardSpeed = 20000;
             }
-            Vector3 lu = -forwardSpeed * wheel.transform.forward;
-            Vector3 ha = -rightSpeed * wheel.transform.right;
+            Vector3 rollingDrag = -forwardSpeed * wheel.transform.forward;
+            Vector3 sideFriction = -rightSpeed * wheel.transform.right;
 
 
 
-            Debug.DrawLine(wheel.transform.position, wheel.transform.position + lu * 0.001f, Color.red);
-            Debug.DrawLine(wheel.transform.position, wheel.transform.position + ha * 0.001f, Color.green);
+            Debug.DrawLine(wheel.transform.position, wheel.transform.position + rollingDrag * 0.001f, Color.red);
+            Debug.DrawLine(wheel.transform.position, wheel.transform.position + sideFriction * 0.001f, Color.green);
 
             // 阻力的表达形式
             if (carState != CarState.uniformMotion)
             {
-                car.rigidbody.AddForceAtPosition(lu, wheel.transform.position);
+                car.rigidbody.AddForceAtPosition(rollingDrag, wheel.transform.position);
             }
 
-            car.rigidbody.AddForceAtPosition(ha, wheel.transform.position);
+            car.rigidbody.AddForceAtPosition(sideFriction, wheel.transform.position);
 
         }
         #endregion
@@ -514,13 +514,13 @@ public class AIControler : MonoBehaviour
             // 向量与an z 轴的夹角cos=x/1
 
             Vector2 targetDir = dir.normalized;
-            dirAngle = Mathf.Acos(targetDir.y) * 180 / 3.1415927f;
+            dirAngle = Mathf.Acos(targetDir.y) * 180 / Mathf.PI;
 
         }
         else
         {
             Vector2 targetDir = dir.normalized;
-            dirAngle = 360 - Mathf.Acos(targetDir.y) * 180 / 3.1415927f;
+            dirAngle = 360 - Mathf.Acos(targetDir.y) * 180 / Mathf.PI;
         }
 
         delta = dirAngle - car.transform.eulerAngles.y;

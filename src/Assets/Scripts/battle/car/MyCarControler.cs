@@ -78,18 +78,18 @@ public class MyCarControler : MonoBehaviour
             {
                 wheelControler.steWheelHeight(0.8f);
             }
-            Vector3 p = g.transform.parent.localPosition;
-            Vector3 p2 = g.transform.localPosition;
-            if (p.z > 0)//1st car:lunzi1 ,lunzi3
+            Vector3 parentPos = g.transform.parent.localPosition;
+            Vector3 wheelPos = g.transform.localPosition;
+            if (parentPos.z > 0)//1st car:lunzi1 ,lunzi3
             {
-                if (p2.x >= 0)//right
+                if (wheelPos.x >= 0)//right
                     wheelsFR = g;
                 else
                     wheelsFL = g;
             }
             else
             {
-                if (p2.x >= 0)
+                if (wheelPos.x >= 0)
                     wheelsBR = g;
                 else
                     wheelsBL = g;
@@ -114,9 +114,9 @@ public class MyCarControler : MonoBehaviour
 
         body = AssembleCenter.body;
         body.active = true;
-        MeshCollider x = body.AddComponent<MeshCollider>();
-        x.enabled = true;
-        x.convex = true;
+        MeshCollider bodyCollider = body.AddComponent<MeshCollider>();
+        bodyCollider.enabled = true;
+        bodyCollider.convex = true;
         setCenterOfMass(new Vector3(0, 0, 0));
         v_magnitude = 15;
     }
@@ -245,16 +245,16 @@ public class MyCarControler : MonoBehaviour
                 {
                     player.rigidbody.AddForceAtPosition(carForce, wheelsBR.transform.position);
                 }
-                Vector3 velo2 = player.rigidbody.velocity;
-                if (velo2.magnitude >= 30)
+                Vector3 velocity = player.rigidbody.velocity;
+                if (velocity.magnitude >= 30)
                 {
                     carState = CarState.uniformMotion;
                 }
             }
             if (carState == CarState.uniformMotion)
             {
-                Vector3 velo2 = player.rigidbody.velocity;
-                if (velo2.magnitude< 29)
+                Vector3 velocity = player.rigidbody.velocity;
+                if (velocity.magnitude< 29)
                 {
                     carState = CarState.accelerate;
                 }
@@ -287,17 +287,17 @@ public class MyCarControler : MonoBehaviour
             {
                 throtle = 20000;
             }
-            Vector3 localForce = -throtle * g.transform.forward;
-            Vector3 localForce2 = -friction * g.transform.right;
+            Vector3 rollingDrag = -throtle * g.transform.forward;
+            Vector3 sideFriction = -friction * g.transform.right;
 
-            Debug.DrawLine(g.transform.position, g.transform.position + localForce * 0.001f, Color.red);
-            Debug.DrawLine(g.transform.position, g.transform.position + localForce2 * 0.001f, Color.green);
+            Debug.DrawLine(g.transform.position, g.transform.position + rollingDrag * 0.001f, Color.red);
+            Debug.DrawLine(g.transform.position, g.transform.position + sideFriction * 0.001f, Color.green);
 
             if (carState != CarState.uniformMotion)
             {
-                player.rigidbody.AddForceAtPosition(localForce, g.transform.position);
+                player.rigidbody.AddForceAtPosition(rollingDrag, g.transform.position);
             }
-            player.rigidbody.AddForceAtPosition(localForce2, g.transform.position);
+            player.rigidbody.AddForceAtPosition(sideFriction, g.transform.position);
         }
 
         if (isPressed)
