@@ -314,7 +314,7 @@ public class MyPrefsControl {
 		
 		int currenttime = UnityEngine.Mathf.RoundToInt(MyGameData.currentSaleTime);
 		int spanTime = UnityEngine.Mathf.RoundToInt((float)MyGameData.span.TotalSeconds);
-		int SaleCD = UnityEngine.Mathf.RoundToInt((float)MyGameData.SaleCD);
+		int SaleCD = UnityEngine.Mathf.RoundToInt(MyGameData.SaleCD);
 		
 		int count = spanTime/SaleCD;
 		int extra = spanTime%SaleCD;
@@ -405,10 +405,10 @@ public class MyPrefsControl {
 	public static void writePlayerItemData()
 	{
         UnityEngine.Debug.Log("writePlayerItemData");
-		int count = MyGameData.playerItemManager.playerBodyInfoList.Count;
-		PlayerPrefs.SetInt("body_count",count);
+		int bodyCount = MyGameData.playerItemManager.playerBodyInfoList.Count;
+		PlayerPrefs.SetInt("body_count",bodyCount);
 		
-		for(int i =0;i<count;i++)
+		for(int i =0;i<bodyCount;i++)
 		{
 			PlayerPrefs.SetString("body_item_info_"+i,MyGameData.playerItemManager.playerBodyInfoList[i].makeToString());
 			string[] data = MyGameData.playerItemManager.playerCarBodyInfoList[i].dataInString;
@@ -419,24 +419,24 @@ public class MyPrefsControl {
 			}
 		}
 		
-		int count1 = MyGameData.playerItemManager.playerWheelInfoList.Count;
-		UnityEngine.Debug.Log("count1: "+count1);
-		PlayerPrefs.SetInt("wheel_count",count1);
-		for(int i =0;i<count1;i++)
+		int wheelCount = MyGameData.playerItemManager.playerWheelInfoList.Count;
+		UnityEngine.Debug.Log("count1: "+wheelCount);
+		PlayerPrefs.SetInt("wheel_count",wheelCount);
+		for(int i =0;i<wheelCount;i++)
 		{
 			PlayerPrefs.SetString("wheel_item_info_"+i,MyGameData.playerItemManager.playerWheelInfoList[i].makeToString());
 		}
 		
-		int count2 = MyGameData.playerItemManager.playerFittingInfoList.Count;
-		PlayerPrefs.SetInt("fitting_count",count2);
-		for(int i =0;i<count2;i++)
+		int fittingCount = MyGameData.playerItemManager.playerFittingInfoList.Count;
+		PlayerPrefs.SetInt("fitting_count",fittingCount);
+		for(int i =0;i<fittingCount;i++)
 		{
 			PlayerPrefs.SetString("fitting_item_info_"+i,MyGameData.playerItemManager.playerFittingInfoList[i].makeToString());
 		}
 		
-		int count3 = MyGameData.playerItemManager.playerWeaponInfoList.Count;
-		PlayerPrefs.SetInt("weapon_count",count3);
-		for(int i =0;i<count3;i++)
+		int weaponCount = MyGameData.playerItemManager.playerWeaponInfoList.Count;
+		PlayerPrefs.SetInt("weapon_count",weaponCount);
+		for(int i =0;i<weaponCount;i++)
 		{
 			PlayerPrefs.SetString("weapon_item_info_"+i,MyGameData.playerItemManager.playerWeaponInfoList[i].makeToString());
 		}
@@ -446,8 +446,8 @@ public class MyPrefsControl {
 	public static void readPlayerItemData()
 	{
 		
-		int count = PlayerPrefs.GetInt("body_count",0);
-		for(int i =0;i<count;i++)
+		int bodyCount = PlayerPrefs.GetInt("body_count",0);
+		for(int i =0;i<bodyCount;i++)
 		{
 			PlayerItemData playerItemData = PlayerItemData.readItemData(
 				PlayerPrefs.GetString("body_item_info_"+i)
@@ -462,9 +462,9 @@ public class MyPrefsControl {
 			MyGameData.playerItemManager.addPlayerCarBodyInfoToList(ref carBodyInfo);
 		}
 		
-		int count1 = PlayerPrefs.GetInt("wheel_count",0);
+		int wheelCount = PlayerPrefs.GetInt("wheel_count",0);
 		
-		for(int i =0;i<count1;i++)
+		for(int i =0;i<wheelCount;i++)
 		{
 			PlayerItemData playerItemData = PlayerItemData.readItemData(
 				PlayerPrefs.GetString("wheel_item_info_"+i));
@@ -472,16 +472,16 @@ public class MyPrefsControl {
 		}
 		
 		
-		int count2 = PlayerPrefs.GetInt("fitting_count",0);
-		for(int i =0;i<count2;i++)
+		int fittingCount = PlayerPrefs.GetInt("fitting_count",0);
+		for(int i =0;i<fittingCount;i++)
 		{
 			PlayerItemData playerItemData = PlayerItemData.readItemData(
 				PlayerPrefs.GetString("fitting_item_info_"+i));
 			MyGameData.playerItemManager.addPlayerItemDataToList(ref playerItemData,2);
 		}
 		
-		int count3 = PlayerPrefs.GetInt("weapon_count",0);
-		for(int i =0;i<count3;i++)
+		int weaponCount = PlayerPrefs.GetInt("weapon_count",0);
+		for(int i =0;i<weaponCount;i++)
 		{
 			PlayerItemData playerItemData = PlayerItemData.readItemData(
 				PlayerPrefs.GetString("weapon_item_info_"+i));
