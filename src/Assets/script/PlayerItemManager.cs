@@ -132,18 +132,18 @@ public class PlayerItemManager
             id2 = 26;
         }
 
-        PlayerItemData playerBodyData0 = new PlayerItemData(0, id0, 0);
+        PlayerItemData playerWeaponData0 = new PlayerItemData(0, id0, 0);
 
-        PlayerItemData playerWheelData0 = new PlayerItemData(1, id1, 0);
-        PlayerItemData playerFittingData0 = new PlayerItemData(2, id2, 0);
+        PlayerItemData playerWeaponData1 = new PlayerItemData(1, id1, 0);
+        PlayerItemData playerWeaponData2 = new PlayerItemData(2, id2, 0);
 
-        playerBodyData0.power = 1;
-        playerWheelData0.power = 1;
-        playerFittingData0.power = 1;
+        playerWeaponData0.power = 1;
+        playerWeaponData1.power = 1;
+        playerWeaponData2.power = 1;
 
-        addPlayerItemDataToList(ref playerBodyData0, 3);
-        addPlayerItemDataToList(ref playerWheelData0, 3);
-        addPlayerItemDataToList(ref playerFittingData0, 3);
+        addPlayerItemDataToList(ref playerWeaponData0, 3);
+        addPlayerItemDataToList(ref playerWeaponData1, 3);
+        addPlayerItemDataToList(ref playerWeaponData2, 3);
 
         PlayerItemData playerBodyData1 = new PlayerItemData(0, 0, 0);
         addPlayerItemDataToList(ref playerBodyData1, 0);
