@@ -60,7 +60,7 @@ public class PlayerItemData
                 star = stage % 5;														// 获取当前星级
                 level = 0;																// 设置当前等级
                 power = int.Parse(data[line][UnityEngine.Random.Range(3, 5)]);			// 获取物品重量
-                itemHP = (float)(bh + bh * UnityEngine.Random.Range(-v, v));						// 获取物品生命值
+                itemHP = bh + bh * UnityEngine.Random.Range(-v, v);						// 获取物品生命值
                 levelUp_hp = float.Parse(data[line][6], CultureInfo.InvariantCulture);								// 获取随着物品等级升级生命值的增长率
                 attack = 0;                                                             // 获取物品攻击力
                 levelUp_atk = 1f;
@@ -82,7 +82,7 @@ public class PlayerItemData
                 star = stage % 5;														// 获取当前星级
                 level = 0;																// 设置当前等级
                 power = 0;																// 获取物品重量
-                itemHP = (float)(wh + wh * UnityEngine.Random.Range(-u, u));					// 获取物品生命值
+                itemHP = wh + wh * UnityEngine.Random.Range(-u, u);					// 获取物品生命值
                 levelUp_hp = float.Parse(data[line2][5], CultureInfo.InvariantCulture);								// 获取随着物品等级升级生命值的增长率
                 attack = 0;																// 获取物品攻击力
                 levelUp_atk = 1f;
@@ -97,7 +97,7 @@ public class PlayerItemData
                 star = stage % 5;														// 获取当前星级
                 level = 0;																// 设置当前等级
                 power = UnityEngine.Random.Range(int.Parse(data[line3][3]), int.Parse(data[line3][4]) + 1); // 获取物品重量
-                itemHP = (float)(ftn + ftn * UnityEngine.Random.Range(-un, un));						// 获取物品生命值
+                itemHP = ftn + ftn * UnityEngine.Random.Range(-un, un);						// 获取物品生命值
                 levelUp_hp = float.Parse(data[line3][5], CultureInfo.InvariantCulture);									// 获取随着物品等级升级生命值的增长率
                 attack = 0;																// 获取物品攻击力
                 levelUp_atk = 1f;
@@ -302,8 +302,8 @@ public class PlayerItemData
             currentExp = totalCurrentExp + food.affordExp - int.Parse(MyGameData.totalUpgradeData[(stage / 5) * 10 + (newLevel - 1)][3]);
             needExp = int.Parse(MyGameData.totalUpgradeData[(stage / 5) * 10 + (newLevel)][2]);
             affordExp = int.Parse(MyGameData.totalUpgradeData[(stage / 5) * 10 + (newLevel)][4]);
-            attack *= Mathf.Pow(levelUp_atk, (float)(newLevel-level));
-            itemHP *= Mathf.Pow(levelUp_hp, (float)(newLevel - level));
+            attack *= Mathf.Pow(levelUp_atk, newLevel-level);
+            itemHP *= Mathf.Pow(levelUp_hp, newLevel - level);
             level = newLevel;
         }
         // 改变物品的当前经验，若无升级，则只增加当前经验
