@@ -169,11 +169,11 @@ public class WeaponFactory
     {
         float atk = 0;
         int itemID;
-        int ggg;
+        int weaponIndex;
         if (type == 3)
         {
-            ggg = typeId - 12;
-            itemID = ggg * 15 + stage;
+            weaponIndex = typeId - 12;
+            itemID = weaponIndex * 15 + stage;
             atk = float.Parse(MyGameData.totalWeaponItemData[itemID][5], CultureInfo.InvariantCulture);
         }
         CarComponent com = WeaponFactory.produceWeaponKind(car,-1, typeId, type, name, ref gob,atk, 9);
