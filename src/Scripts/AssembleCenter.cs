@@ -315,7 +315,7 @@ public class AssembleCenter: MonoBehaviour
 		currentCarBodyInfo=carBodyInfo;
 		//根据CarBodyInfo获取图纸信息
 		int body_typeID=carBodyInfo.getBodyTtypeID();
-		string body_path=MyGameData.totalCompData[body_typeID][1].ToString();
+		string body_path=MyGameData.totalCompData[body_typeID][1];
 	
 		
 		
@@ -385,8 +385,8 @@ public class AssembleCenter: MonoBehaviour
 			{
 				holo_ui[i].transform.parent=ass_ui.transform;
 				holo_ui[i].name="ui_"+i;
-				float nnn=0.5f;
-				holo_ui[i].transform.localScale=	 new Vector3(nnn,nnn,nnn);
+				float scale=0.5f;
+				holo_ui[i].transform.localScale=	 new Vector3(scale,scale,scale);
 				
 			}
 			//空对象，占位
@@ -411,7 +411,7 @@ public class AssembleCenter: MonoBehaviour
 		movingItemType=int.Parse(MyGameData.totalCompData[id][2]);
 	
 		
-		string path=MyGameData.totalCompData[id][1].ToString();
+		string path=MyGameData.totalCompData[id][1];
 		
 		Debug.Log("createMovingItem:"+path);
 		
@@ -1061,7 +1061,7 @@ public class AssembleCenter: MonoBehaviour
 	{
 		Debug.Log("id:"+typeID);
 		
-		string path=MyGameData.totalCompData[typeID][1].ToString();
+		string path=MyGameData.totalCompData[typeID][1];
 		Debug.Log("path:"+path);
 		
 		string item_path=path;
