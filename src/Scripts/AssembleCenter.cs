@@ -192,8 +192,8 @@ public class AssembleCenter: MonoBehaviour
 				#region 微调holo的偏移
 				adjustScreenVector3(ref holoScreenPos);
 				
-				holoScreenPos.x-=(800/2);
-				holoScreenPos.y-=(480/2);
+				holoScreenPos.x-=(Doodle.DConsts.STANDARD_SCREEN_WIDTH/2);
+				holoScreenPos.y-=(Doodle.DConsts.STANDARD_SCREEN_HEIGHT/2);
 				#endregion
 				holo_ui[i].transform.localPosition=holoScreenPos;
 
@@ -557,13 +557,13 @@ public class AssembleCenter: MonoBehaviour
 	
 	public static  void movingItemLogic(Vector3 pos)
 	{
-		float x=pos.x-400;
-		float y=pos.y-240;
+		float x=pos.x-Doodle.DConsts.STANDARD_SCREEN_WIDTH/2;
+		float y=pos.y-Doodle.DConsts.STANDARD_SCREEN_HEIGHT/2;
 		
 		Vector2 uiposition_temp=new Vector3(0,ui_camera.transform.position.y+ui_camera.transform.position.z*Mathf.Tan(30f*Mathf.Deg2Rad),0);
 		float cube=6f;
-		float reswidth=800f;
-		float resheight=480f;
+		float reswidth=Doodle.DConsts.STANDARD_SCREEN_WIDTH;
+		float resheight=Doodle.DConsts.STANDARD_SCREEN_HEIGHT;
 		float worldx=uiposition_temp.x+x*cube*(reswidth/resheight)/(reswidth/2);
 		
 		float worldy=uiposition_temp.y+y*cube/(resheight/2)/Mathf.Cos(30f*Mathf.Deg2Rad);
@@ -900,8 +900,8 @@ public class AssembleCenter: MonoBehaviour
 	//将屏幕向量调整到800*480
 	public static void adjustScreenVector3(ref Vector3 pos)
 	{
-		pos.x=pos.x/Screen.width*800;
-		pos.y=pos.y/Screen.height*480;
+		pos.x=pos.x/Screen.width*Doodle.DConsts.STANDARD_SCREEN_WIDTH;
+		pos.y=pos.y/Screen.height*Doodle.DConsts.STANDARD_SCREEN_HEIGHT;
 		
 	}	
 	

@@ -234,8 +234,8 @@ public class MyGameData
     {
         UnityEngine.Debug.Log("initGame=========================================================");
         isInit = true;
-        screenScale.x = UnityEngine.Screen.width / 800.0f;
-        screenScale.y = UnityEngine.Screen.height / 480.0f;
+        screenScale.x = UnityEngine.Screen.width / Doodle.DConsts.STANDARD_SCREEN_WIDTH;
+        screenScale.y = UnityEngine.Screen.height / Doodle.DConsts.STANDARD_SCREEN_HEIGHT;
 		//test
 		for(int i = 0;i<6;i++)
 		{
