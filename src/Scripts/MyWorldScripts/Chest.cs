@@ -65,11 +65,9 @@ public class Chest
     }
     public string makeString()
     {
-        string str =
-        string.Empty + key + "," +
+        return string.Empty + key + "," +
         currentTime.ToString(CultureInfo.InvariantCulture) + "," +
         (int)boxState;
-        return str;
     }
 
     public void setBoxTime(float time0)

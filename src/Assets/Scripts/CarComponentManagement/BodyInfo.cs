@@ -102,8 +102,7 @@ public class CarBodyInfo
             q0[i] = new Vector3(float.Parse(srots[3 * i + 0], CultureInfo.InvariantCulture), float.Parse(srots[3 * i + 1], CultureInfo.InvariantCulture), float.Parse(srots[3 * i +2], CultureInfo.InvariantCulture));
             k0[i] = int.Parse((sKeys[i]));
         }
-        CarBodyInfo tankInfo = new CarBodyInfo(body_item_id,body_type_id,name, hN0, hN1, hN2, hN3, v0, q0, k0);
-        return tankInfo;
+        return new CarBodyInfo(body_item_id,body_type_id,name, hN0, hN1, hN2, hN3, v0, q0, k0);
     }
 
     public void makeStrings()

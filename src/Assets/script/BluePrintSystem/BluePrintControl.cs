@@ -8,7 +8,6 @@ public partial class BluePrintControl{
 	public static Dictionary<int,string[][]> totalHolesStringData = new Dictionary<int,string[][]>();
 
 	public static CarBodyInfo createCarBodyInfo(int bodyItemId0, int bodyType0,int stage, int bodyHolePosId1,int bodyHolePosId2){
-		CarBodyInfo carBodyInfo = null;
 		string[][] strs=readholesStringData(bodyType0);
 		int totalHoleNum=5, wheelNum=2, fittingNum=1, weaponNum=2;
 		Vector3[] totalHoles=new Vector3[totalHoleNum];
@@ -30,12 +29,10 @@ public partial class BluePrintControl{
 		createHole(bodyType0,out totalHoles[3],out externAngles[3],out holetype[3],bodyHolePosId1);
 		createHole(bodyType0,out totalHoles[4],out externAngles[4],out holetype[4],bodyHolePosId2);
 		
-		carBodyInfo=new CarBodyInfo(bodyItemId0,bodyType0,/*普通部件不用stage*/"0", totalHoleNum, wheelNum, fittingNum,weaponNum, totalHoles,externAngles,holetype);
-		return carBodyInfo;
+		return new CarBodyInfo(bodyItemId0,bodyType0,/*普通部件不用stage*/"0", totalHoleNum, wheelNum, fittingNum,weaponNum, totalHoles,externAngles,holetype);
 		
 	}
 	public static CarBodyInfo createCarBodyInfo(int bodyItemId0, int bodyType0,int stage, int totalHoleNum, int wheelNum,int fittingNum,int weaponNum,int[] bodyHolePosId1){
-		CarBodyInfo carBodyInfo = null;
 		string[][] strs=readholesStringData(bodyType0);
 		
 		Vector3[] totalHoles=new Vector3[totalHoleNum];
@@ -56,8 +53,7 @@ public partial class BluePrintControl{
 			createHole(bodyType0,out totalHoles[i],out externAngle[i],out holeType[i],bodyHolePosId1[i-3]);
 		}
 		
-		carBodyInfo=new CarBodyInfo(bodyItemId0,bodyType0,/*普通部件不用stage*/"0", totalHoleNum, 2, 1, totalHoleNum-3, totalHoles,externAngle,holeType);
-		return carBodyInfo;
+		return new CarBodyInfo(bodyItemId0,bodyType0,/*普通部件不用stage*/"0", totalHoleNum, 2, 1, totalHoleNum-3, totalHoles,externAngle,holeType);
 		
 	}
 
@@ -152,8 +148,7 @@ public partial class BluePrintControl{
 	}
 
 	public static BluePrint creatBluePrint(){
-		BluePrint bluep = null;
-		return bluep;
+		return null;
 	}
 
 	public static void init(){
