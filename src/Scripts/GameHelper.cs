@@ -168,11 +168,11 @@ public class GameHelper
 		animation[actionName].speed = 1/Time.timeScale;	 
 	}
 
-	public static void InitButtonClickListener(MonoBehaviour xx, int buttonId, OnButtonClickListener listener)
+	public static void InitButtonClickListener(MonoBehaviour script, int buttonId, OnButtonClickListener listener)
 	{
-		if(xx == null) return;
+		if(script == null) return;
 		
-		InitButtonClickListener(xx.gameObject, buttonId, listener);
+		InitButtonClickListener(script.gameObject, buttonId, listener);
 	}
 
 	public static void InitButtonClickListener(Transform trans, int buttonId, OnButtonClickListener listener)
