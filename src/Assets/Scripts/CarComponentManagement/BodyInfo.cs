@@ -82,14 +82,14 @@ public class CarBodyInfo
     }
     public static CarBodyInfo createCarBodyInfo(string[] data)
     {
-        string[] sions = data[0].Split(',');
-        int body_item_id = int.Parse(sions[0]);
-        int body_type_id = int.Parse(sions[1]);
-        string name = sions[2];
-        int hN0 = int.Parse(sions[3]);
-        int hN1 = int.Parse(sions[4]);
-        int hN2 = int.Parse(sions[5]);
-        int hN3 = int.Parse(sions[6]);
+        string[] sInfos = data[0].Split(',');
+        int body_item_id = int.Parse(sInfos[0]);
+        int body_type_id = int.Parse(sInfos[1]);
+        string name = sInfos[2];
+        int hN0 = int.Parse(sInfos[3]);
+        int hN1 = int.Parse(sInfos[4]);
+        int hN2 = int.Parse(sInfos[5]);
+        int hN3 = int.Parse(sInfos[6]);
         string[] smoves = data[1].Split(',');
         string[] srots=data[2].Split(',');
         string[] sKeys = data[3].Split(',');
