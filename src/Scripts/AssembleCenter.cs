@@ -457,8 +457,8 @@ public class AssembleCenter: MonoBehaviour
 		if (isMovingNewBody)
 			return;
 		
-		int itemType =movingItemTypeID;
-		int itemIntKind=int.Parse(MyGameData.totalCompData[itemType][2]);
+		int itemTypeID =movingItemTypeID;
+		int itemIntKind=int.Parse(MyGameData.totalCompData[itemTypeID][2]);
 		///itemIntKind=1,轮子
 		///itemIntKind=中间的零件；
 		///itemIntKind=武器；
@@ -495,11 +495,11 @@ public class AssembleCenter: MonoBehaviour
 				if(itemIntKind==3)
 				{
 					int key=currentCarBodyInfo.getHoloKey(i);
-					if(itemType==15)
+					if(itemTypeID==15)
 					{
-						itemType=26;
+						itemTypeID=26;
 					}
-					string holeString=currentCarBodyInfo.getHolesStringData()[key][itemType];
+					string holeString=currentCarBodyInfo.getHolesStringData()[key][itemTypeID];
 					string[] temp=holeString.Split(',');	
 					holoStructionPos=new Vector3(float.Parse(temp[8],CultureInfo.InvariantCulture),float.Parse(temp[9],CultureInfo.InvariantCulture),float.Parse(temp[10],CultureInfo.InvariantCulture));
 					holoStructionRotation=new Vector3(float.Parse(temp[11],CultureInfo.InvariantCulture),float.Parse(temp[12],CultureInfo.InvariantCulture),float.Parse(temp[13],CultureInfo.InvariantCulture));
