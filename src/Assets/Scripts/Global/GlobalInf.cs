@@ -16,8 +16,8 @@ public class GlobalInf : MonoBehaviour
 	public static bool isinverty = false;//倒置
 	public static PLANECTRLTYPE PlaneCtrlType;
 	public static bool ishavespeedsmoke = false;//是否使用尾气特效
-	public static float screenRatioWidth = 480f * Screen.width / Screen.height;//屏幕描绘宽度（固定高度为480）
-	public static float ratioReltoUI = Screen.height / 480f;
+	public static float screenRatioWidth = Doodle.DConsts.STANDARD_SCREEN_HEIGHT * Screen.width / Screen.height;//屏幕描绘宽度（固定高度为480）
+	public static float ratioReltoUI = Screen.height / Doodle.DConsts.STANDARD_SCREEN_HEIGHT;
 	private static bool issetbegin = true;
 
 	public static int width;
