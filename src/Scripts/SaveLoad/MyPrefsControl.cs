@@ -46,7 +46,7 @@ public class MyPrefsControl {
 			MyGameData.unlockLevel[i] = PlayerPrefs.GetInt("unlockLevel_"+i,0);
 		}
 		//level
-        MyGameData.level_win_times = new int[60];
+        MyGameData.level_win_times = new int[MyGameData.levelCount];
 		for(int i=0;i<MyGameData.levelCount;i++)
 		{
 			MyGameData.level_win_times[i] = PlayerPrefs.GetInt("level_win_times_"+i,0);
