@@ -81,7 +81,7 @@ public class DoodleUtils
 	
 	public static long GetTimeNow()
 	{
-		return System.DateTime.Now.Ticks / 10000000;
+		return System.DateTime.Now.Ticks / TimeSpan.TicksPerSecond;
 	}
 	
 	private static int length = 0;
