@@ -192,8 +192,8 @@ public class AssembleCenter: MonoBehaviour
 				#region 微调holo的偏移
 				adjustScreenVector3(ref holoScreenPos);
 				
-				holoScreenPos.x-=(800/2);
-				holoScreenPos.y-=(480/2);
+				holoScreenPos.x-=(Doodle.DConsts.STANDARD_SCREEN_WIDTH/2);
+				holoScreenPos.y-=(Doodle.DConsts.STANDARD_SCREEN_HEIGHT/2);
 				#endregion
 				holo_ui[i].transform.localPosition=holoScreenPos;
 
@@ -315,7 +315,7 @@ public class AssembleCenter: MonoBehaviour
 		currentCarBodyInfo=carBodyInfo;
 		//根据CarBodyInfo获取图纸信息
 		int body_typeID=carBodyInfo.getBodyTtypeID();
-		string body_path=MyGameData.totalCompData[body_typeID][1].ToString();
+		string body_path=MyGameData.totalCompData[body_typeID][1];
 	
 		
 		
@@ -385,8 +385,8 @@ public class AssembleCenter: MonoBehaviour
 			{
 				holo_ui[i].transform.parent=ass_ui.transform;
 				holo_ui[i].name="ui_"+i;
-				float nnn=0.5f;
-				holo_ui[i].transform.localScale=	 new Vector3(nnn,nnn,nnn);
+				float scale=0.5f;
+				holo_ui[i].transform.localScale=	 new Vector3(scale,scale,scale);
 				
 			}
 			//空对象，占位
@@ -411,7 +411,7 @@ public class AssembleCenter: MonoBehaviour
 		movingItemType=int.Parse(MyGameData.totalCompData[id][2]);
 	
 		
-		string path=MyGameData.totalCompData[id][1].ToString();
+		string path=MyGameData.totalCompData[id][1];
 		
 		Debug.Log("createMovingItem:"+path);
 		
@@ -457,8 +457,8 @@ public class AssembleCenter: MonoBehaviour
 		if (isMovingNewBody)
 			return;
 		
-		int itemType =movingItemTypeID;
-		int itemIntKind=int.Parse(MyGameData.totalCompData[itemType][2]);
+		int itemTypeID =movingItemTypeID;
+		int itemIntKind=int.Parse(MyGameData.totalCompData[itemTypeID][2]);
 		///itemIntKind=1,轮子
 		///itemIntKind=中间的零件；
 		///itemIntKind=武器；
@@ -495,11 +495,11 @@ public class AssembleCenter: MonoBehaviour
 				if(itemIntKind==3)
 				{
 					int key=currentCarBodyInfo.getHoloKey(i);
-					if(itemType==15)
+					if(itemTypeID==15)
 					{
-						itemType=26;
+						itemTypeID=26;
 					}
-					string holeString=currentCarBodyInfo.getHolesStringData()[key][itemType];
+					string holeString=currentCarBodyInfo.getHolesStringData()[key][itemTypeID];
 					string[] temp=holeString.Split(',');	
 					holoStructionPos=new Vector3(float.Parse(temp[8],CultureInfo.InvariantCulture),float.Parse(temp[9],CultureInfo.InvariantCulture),float.Parse(temp[10],CultureInfo.InvariantCulture));
 					holoStructionRotation=new Vector3(float.Parse(temp[11],CultureInfo.InvariantCulture),float.Parse(temp[12],CultureInfo.InvariantCulture),float.Parse(temp[13],CultureInfo.InvariantCulture));
@@ -557,13 +557,13 @@ public class AssembleCenter: MonoBehaviour
 	
 	public static  void movingItemLogic(Vector3 pos)
 	{
-		float x=pos.x-400;
-		float y=pos.y-240;
+		float x=pos.x-Doodle.DConsts.STANDARD_SCREEN_WIDTH/2;
+		float y=pos.y-Doodle.DConsts.STANDARD_SCREEN_HEIGHT/2;
 		
 		Vector2 uiposition_temp=new Vector3(0,ui_camera.transform.position.y+ui_camera.transform.position.z*Mathf.Tan(30f*Mathf.Deg2Rad),0);
 		float cube=6f;
-		float reswidth=800f;
-		float resheight=480f;
+		float reswidth=Doodle.DConsts.STANDARD_SCREEN_WIDTH;
+		float resheight=Doodle.DConsts.STANDARD_SCREEN_HEIGHT;
 		float worldx=uiposition_temp.x+x*cube*(reswidth/resheight)/(reswidth/2);
 		
 		float worldy=uiposition_temp.y+y*cube/(resheight/2)/Mathf.Cos(30f*Mathf.Deg2Rad);
@@ -900,8 +900,8 @@ public class AssembleCenter: MonoBehaviour
 	//将屏幕向量调整到800*480
 	public static void adjustScreenVector3(ref Vector3 pos)
 	{
-		pos.x=pos.x/Screen.width*800;
-		pos.y=pos.y/Screen.height*480;
+		pos.x=pos.x/Screen.width*Doodle.DConsts.STANDARD_SCREEN_WIDTH;
+		pos.y=pos.y/Screen.height*Doodle.DConsts.STANDARD_SCREEN_HEIGHT;
 		
 	}	
 	
@@ -1061,7 +1061,7 @@ public class AssembleCenter: MonoBehaviour
 	{
 		Debug.Log("id:"+typeID);
 		
-		string path=MyGameData.totalCompData[typeID][1].ToString();
+		string path=MyGameData.totalCompData[typeID][1];
 		Debug.Log("path:"+path);
 		
 		string item_path=path;

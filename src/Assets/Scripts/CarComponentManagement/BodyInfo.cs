@@ -82,14 +82,14 @@ public class CarBodyInfo
     }
     public static CarBodyInfo createCarBodyInfo(string[] data)
     {
-        string[] sions = data[0].Split(',');
-        int body_item_id = int.Parse(sions[0]);
-        int body_type_id = int.Parse(sions[1]);
-        string name = sions[2];
-        int hN0 = int.Parse(sions[3]);
-        int hN1 = int.Parse(sions[4]);
-        int hN2 = int.Parse(sions[5]);
-        int hN3 = int.Parse(sions[6]);
+        string[] sInfos = data[0].Split(',');
+        int body_item_id = int.Parse(sInfos[0]);
+        int body_type_id = int.Parse(sInfos[1]);
+        string name = sInfos[2];
+        int hN0 = int.Parse(sInfos[3]);
+        int hN1 = int.Parse(sInfos[4]);
+        int hN2 = int.Parse(sInfos[5]);
+        int hN3 = int.Parse(sInfos[6]);
         string[] smoves = data[1].Split(',');
         string[] srots=data[2].Split(',');
         string[] sKeys = data[3].Split(',');
@@ -102,8 +102,7 @@ public class CarBodyInfo
             q0[i] = new Vector3(float.Parse(srots[3 * i + 0], CultureInfo.InvariantCulture), float.Parse(srots[3 * i + 1], CultureInfo.InvariantCulture), float.Parse(srots[3 * i +2], CultureInfo.InvariantCulture));
             k0[i] = int.Parse((sKeys[i]));
         }
-        CarBodyInfo tankInfo = new CarBodyInfo(body_item_id,body_type_id,name, hN0, hN1, hN2, hN3, v0, q0, k0);
-        return tankInfo;
+        return new CarBodyInfo(body_item_id,body_type_id,name, hN0, hN1, hN2, hN3, v0, q0, k0);
     }
 
     public void makeStrings()
