@@ -267,8 +267,8 @@ public class TouchControl : MonoBehaviour {
     }
     void adjustScreenVector3(ref Vector3 pos)
     {
-        pos.x = pos.x / Screen.width * 800.0f;
-        pos.y = pos.y / Screen.height * 480.0f;
+        pos.x = pos.x / Screen.width * Doodle.DConsts.STANDARD_SCREEN_WIDTH;
+        pos.y = pos.y / Screen.height * Doodle.DConsts.STANDARD_SCREEN_HEIGHT;
     }
 
 

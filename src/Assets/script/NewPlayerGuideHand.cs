@@ -138,8 +138,8 @@ public class NewPlayerGuideHand : MonoBehaviour
 
     private void adjustScreenVector3(ref Vector3 pos)
     {
-        pos.x = pos.x * Screen.width / 800;
-        pos.y = pos.y * Screen.height / 480;
+        pos.x = pos.x * Screen.width / Doodle.DConsts.STANDARD_SCREEN_WIDTH;
+        pos.y = pos.y * Screen.height / Doodle.DConsts.STANDARD_SCREEN_HEIGHT;
     }
 
     public void stopFakeItem1()

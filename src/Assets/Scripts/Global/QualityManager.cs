@@ -97,7 +97,7 @@ public class QualityManager
 
     public static void SetQualityByScreenWidth()
     {
-        if (Screen.width < 800)
+        if (Screen.width < STANDARD_SCREEN_WIDTH)
         {
             currentQuality = Quality.Low;
         }
