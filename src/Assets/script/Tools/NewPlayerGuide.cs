@@ -91,12 +91,12 @@ public class NewPlayerGuide : MonoBehaviour {
   		}
   		if(step0 == 4) {
   			step4.FindChild("kuang1").gameObject.GetComponent<NewPlayerGuideAnim>().playScaleFrame();
-  			ss(step4);
+  			localizeLabels(step4);
   		}
   		if(step0 == 5) {
   			step5.FindChild("kuang1").gameObject.GetComponent<NewPlayerGuideAnim>().playScaleFrame();
   			step5.FindChild("kuang2").gameObject.GetComponent<NewPlayerGuideAnim>().playScaleFrame();
-  			ss(step5);
+  			localizeLabels(step5);
   		}
   		
   		if(step0 == 7) {
@@ -485,7 +485,7 @@ public class NewPlayerGuide : MonoBehaviour {
 	}
 	
 
-  	public void ss(Transform tf) {
+  	public void localizeLabels(Transform tf) {
   		Transform[] trs = tf.GetComponentsInChildren<Transform>();
   		foreach(Transform tr1 in trs) {
   			UILabel tmplb = tr1.GetComponentInChildren<UILabel>();
