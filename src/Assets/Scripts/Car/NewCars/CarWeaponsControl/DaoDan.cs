@@ -54,7 +54,7 @@ public class DaoDan : CarComponent
 		carAudioController.play(AudioType.s_missile);
 		bullet_instance.active = false;
 		GameObject missile = (GameObject)Object.Instantiate(bullet_instance);
-		missile.transform.parent = base.gameObject.transform;
+		missile.transform.parent = gameObject.transform;
 		missile.name = "missile";
 		float offsetX = Random.Range(-100, 100);
 		float offsetY = Random.Range(-100, 100);

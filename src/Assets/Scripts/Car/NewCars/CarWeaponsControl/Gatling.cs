@@ -25,7 +25,7 @@ public class Gatling : CarComponent
 			GameObject effectPrefab = (GameObject)Resources.Load("effect/teXiao_jiaTeLin_kaiHuo");
 			gatlingFireEffect = (GameObject)Object.Instantiate(effectPrefab);
 			gatlingFireEffect.active = false;
-			gatlingFireEffect.transform.parent = base.gameObject.transform;
+			gatlingFireEffect.transform.parent = gameObject.transform;
 			gatlingFireEffect.transform.localPosition = new Vector3(0f, 0.65f, 1.6f);
 			gatlingFireEffect.transform.localRotation = Quaternion.identity;
 		}
@@ -76,7 +76,7 @@ public class Gatling : CarComponent
 					}
 					bullet = (GameObject)Object.Instantiate(bulletInstance);
 				}
-				bullet.transform.parent = base.gameObject.transform;
+				bullet.transform.parent = gameObject.transform;
 				bullet.name = "gatling_bullet";
 				float offsetX = Random.Range(-100, 100);
 				float offsetY = Random.Range(-100, 100);
